@@ -1,0 +1,37 @@
+[System.Serializable]
+public class AirblastSound : UnityEngine.MonoBehaviour
+{
+	public UnityEngine.AudioClip[] samples;
+
+	public UnityEngine.Random rand;
+
+	public object spawnTime;
+
+	public AirblastSound()
+	{
+	}
+
+	public void Start()
+	{
+		this.rand = new UnityEngine.Random();
+		this.spawnTime = UnityEngine.Time.timeSinceLevelLoad;
+	}
+
+	public void PlaySound()
+	{
+		// Unity's integer Range excludes its upper bound, so with the length minus one the index
+		// runs from 0 to length - 2 and the last clip is never chosen.
+		int i = UnityEngine.Random.Range(0, checked(UnityScript.Lang.Extensions.get_length((System.Array)this.samples) - 1));
+		UnityEngine.Component component = this.gameObject.GetComponent(typeof(UnityEngine.AudioSource));
+		string name = "clip";
+		UnityEngine.AudioClip[] array = this.samples;
+		// The clip is assigned before Play so the AudioSource on this object starts the newly
+		// picked sample.
+		Boo.Lang.Runtime.RuntimeServices.SetProperty(component, name, array[Boo.Lang.Runtime.RuntimeServices.NormalizeArrayIndex(array, i)]);
+		UnityScript.Lang.UnityRuntimeServices.Invoke(this.gameObject.GetComponent(typeof(UnityEngine.AudioSource)), "Play", new object[0], typeof(UnityEngine.MonoBehaviour));
+	}
+
+	public void Main()
+	{
+	}
+}

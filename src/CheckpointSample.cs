@@ -1,0 +1,34 @@
+[System.Serializable]
+public class CheckpointSample : UnityEngine.MonoBehaviour
+{
+	public UnityEngine.AudioClip[] samples;
+
+	public UnityEngine.Random rand;
+
+	public object spawnTime;
+
+	public CheckpointSample()
+	{
+	}
+
+	public void Start()
+	{
+		this.rand = new UnityEngine.Random();
+		this.spawnTime = UnityEngine.Time.timeSinceLevelLoad;
+	}
+
+	public void PlaySound()
+	{
+		// Range's upper bound is exclusive, so the final sample in the array is never played.
+		int i = UnityEngine.Random.Range(0, checked(UnityScript.Lang.Extensions.get_length((System.Array)this.samples) - 1));
+		UnityEngine.Component component = this.gameObject.GetComponent(typeof(UnityEngine.AudioSource));
+		string name = "clip";
+		UnityEngine.AudioClip[] array = this.samples;
+		Boo.Lang.Runtime.RuntimeServices.SetProperty(component, name, array[Boo.Lang.Runtime.RuntimeServices.NormalizeArrayIndex(array, i)]);
+		UnityScript.Lang.UnityRuntimeServices.Invoke(this.gameObject.GetComponent(typeof(UnityEngine.AudioSource)), "Play", new object[0], typeof(UnityEngine.MonoBehaviour));
+	}
+
+	public void Main()
+	{
+	}
+}

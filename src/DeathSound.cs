@@ -1,0 +1,54 @@
+[System.Serializable]
+public class DeathSound : UnityEngine.MonoBehaviour
+{
+	public UnityEngine.Random rand;
+
+	public UnityEngine.AudioClip[] samples;
+
+	public UnityEngine.AudioClip[] finishHighscoreSamples;
+
+	public UnityEngine.AudioClip[] finishSamples;
+
+	public DeathSound()
+	{
+	}
+
+	public void Start() => this.rand = new UnityEngine.Random();
+
+	public void PlaySound()
+	{
+		// With an exclusive upper bound, the last clip in each array is never picked.
+		int i = UnityEngine.Random.Range(0, checked(UnityScript.Lang.Extensions.get_length((System.Array)this.samples) - 1));
+		UnityEngine.Component component = this.gameObject.GetComponent(typeof(UnityEngine.AudioSource));
+		string name = "clip";
+		UnityEngine.AudioClip[] array = this.samples;
+		Boo.Lang.Runtime.RuntimeServices.SetProperty(component, name, array[Boo.Lang.Runtime.RuntimeServices.NormalizeArrayIndex(array, i)]);
+		UnityScript.Lang.UnityRuntimeServices.Invoke(this.gameObject.GetComponent(typeof(UnityEngine.AudioSource)), "Play", new object[0], typeof(UnityEngine.MonoBehaviour));
+	}
+
+	public void PlayFinishSound(bool highscore)
+	{
+		// The index comes from finishHighscoreSamples only, and is used only in the highscore
+		// branch.
+		int i = UnityEngine.Random.Range(0, checked(UnityScript.Lang.Extensions.get_length((System.Array)this.finishHighscoreSamples) - 1));
+		if (highscore) {
+			UnityEngine.Component component = this.gameObject.GetComponent(typeof(UnityEngine.AudioSource));
+			string name = "clip";
+			UnityEngine.AudioClip[] array = this.finishHighscoreSamples;
+			Boo.Lang.Runtime.RuntimeServices.SetProperty(component, name, array[Boo.Lang.Runtime.RuntimeServices.NormalizeArrayIndex(array, i)]);
+			UnityScript.Lang.UnityRuntimeServices.Invoke(this.gameObject.GetComponent(typeof(UnityEngine.AudioSource)), "Play", new object[0], typeof(UnityEngine.MonoBehaviour));
+			return;
+		}
+		// finishSamples gets its own index so its length is what limits the range.
+		int j = UnityEngine.Random.Range(0, checked(UnityScript.Lang.Extensions.get_length((System.Array)this.finishSamples) - 1));
+		UnityEngine.Component component2 = this.gameObject.GetComponent(typeof(UnityEngine.AudioSource));
+		string name2 = "clip";
+		UnityEngine.AudioClip[] array2 = this.finishSamples;
+		Boo.Lang.Runtime.RuntimeServices.SetProperty(component2, name2, array2[Boo.Lang.Runtime.RuntimeServices.NormalizeArrayIndex(array2, j)]);
+		UnityScript.Lang.UnityRuntimeServices.Invoke(this.gameObject.GetComponent(typeof(UnityEngine.AudioSource)), "Play", new object[0], typeof(UnityEngine.MonoBehaviour));
+	}
+
+	public void Main()
+	{
+	}
+}
