@@ -19,9 +19,9 @@ public class AirblastSound : UnityEngine.MonoBehaviour
 
 	public void PlaySound()
 	{
-		// Unity's integer Range excludes its upper bound, so with the length minus one the index
-		// runs from 0 to length - 2 and the last clip is never chosen.
-		int i = UnityEngine.Random.Range(0, checked(UnityScript.Lang.Extensions.get_length((System.Array)this.samples) - 1));
+		// Unity's integer Range excludes its upper bound, so the index runs from 0 to length - 1
+		// and every clip can be chosen.
+		int i = UnityEngine.Random.Range(0, checked(UnityScript.Lang.Extensions.get_length((System.Array)this.samples)));
 		UnityEngine.Component component = this.gameObject.GetComponent(typeof(UnityEngine.AudioSource));
 		string name = "clip";
 		UnityEngine.AudioClip[] array = this.samples;

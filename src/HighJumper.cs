@@ -43,7 +43,7 @@ public class HighJumper : MonoBehaviour {
 		playerObject = GameObject.Find("player");
 		startLocation = GameObject.Find("NollaPiste").transform.position;
 		
-		highScore = GameObject.Find("ScoreKeeper").GetComponent<ScoreKeeper>().GetScore(Application.loadedLevelName);
+		highScore = (float)GameObject.Find("ScoreKeeper").GetComponent<ScoreKeeper>().GetScore(Application.loadedLevelName);
 		
 		recordedScore = highScore;
 		
@@ -104,7 +104,7 @@ public class HighJumper : MonoBehaviour {
 			GameObject.Find("ScoreKeeper").GetComponent<ScoreKeeper>().SetScore(Application.loadedLevelName, recordedScore);
 			if (newHighScore) {
 				
-				GameObject.Find("ScoreKeeper").GetComponent<ScoreKeeper>().UploadScore(Application.loadedLevelName, recordedScore);
+				GameObject.Find("ScoreKeeper").GetComponent<ScoreKeeper>().StartCoroutine(GameObject.Find("ScoreKeeper").GetComponent<ScoreKeeper>().UploadScore(Application.loadedLevelName, recordedScore));
 			}
 			Application.LoadLevel(0);
 		}

@@ -12,7 +12,7 @@ public class IntroSoundPlayer : MonoBehaviour {
 	private int laskuri = 0;
 
 	public void Start () {
-		GameObject.Find("jukebox").GetComponent<Jukebox>().SoitaAlusta(0, 0);
+		GameObject.Find("jukebox").GetComponent<Jukebox>().StartCoroutine(GameObject.Find("jukebox").GetComponent<Jukebox>().SoitaAlusta(0, 0));
 
 		GameObject.Find("jukebox").GetComponent<AudioSource>().volume = 0.5f;
 	}

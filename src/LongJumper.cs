@@ -39,7 +39,7 @@ public class LongJumper : MonoBehaviour {
 		
 		// Distance is measured along x from the object named "NollaPiste".
 		startLocation = GameObject.Find("NollaPiste").transform.position;
-		highScore = GameObject.Find("ScoreKeeper").GetComponent<ScoreKeeper>().GetScore(Application.loadedLevelName);
+		highScore = (float)GameObject.Find("ScoreKeeper").GetComponent<ScoreKeeper>().GetScore(Application.loadedLevelName);
 		recordedScore = highScore;
 	}
 	
@@ -102,7 +102,7 @@ public class LongJumper : MonoBehaviour {
 		if (Input.GetKey(KeyCode.R))
 		{
 			dead = false;
-			GameObject.Find("ScoreKeeper").GetComponent("ScoreKeeper").SendMessage("HideHighScores",null,SendMessageOptions.DontRequireReceiver);
+			GameObject.Find("ScoreKeeper").GetComponent("ScoreKeeper").SendMessage("HideScores",null,SendMessageOptions.DontRequireReceiver);
 			GameObject.Find("player").SendMessage("EnableControls",null,SendMessageOptions.DontRequireReceiver);
 		}
 		if (Input.GetKey(KeyCode.Escape))
@@ -121,7 +121,7 @@ public class LongJumper : MonoBehaviour {
 		dead = true;
 		// The run's best distance is uploaded at death, even when it does not beat the saved
 		// record.
-		GameObject.Find("ScoreKeeper").GetComponent<ScoreKeeper>().UploadScore(Application.loadedLevelName,highScore);
+		GameObject.Find("ScoreKeeper").GetComponent<ScoreKeeper>().StartCoroutine(GameObject.Find("ScoreKeeper").GetComponent<ScoreKeeper>().UploadScore(Application.loadedLevelName,highScore));
 		GameObject.Find("ScoreKeeper").GetComponent("ScoreKeeper").SendMessage("ShowHighScores",null,SendMessageOptions.DontRequireReceiver);
 		GameObject.Find("player").SendMessage("DisableControls",null,SendMessageOptions.DontRequireReceiver);
 		

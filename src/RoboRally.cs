@@ -11,6 +11,7 @@ public class RoboRally : UnityEngine.MonoBehaviour
     	private object lastColliderHit;
 	public void  Start ()
 	{
+		originalPosition = gameObject.transform.position;
 		// Both loops share layer 1, so playing one replaces the other.
 		animation["Walkcycle"].wrapMode = UnityEngine.WrapMode.Loop;
 		animation["Walkcycle"].layer = 1;

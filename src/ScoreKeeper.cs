@@ -63,11 +63,11 @@ public class ScoreKeeper : MonoBehaviour
 	/*
 	 * Add score url
 	 */
-	private string addScoreUrl = "http://leaderboard.example/api/leaderboard.php?";
+	public string addScoreUrl = "http://leaderboard.example/api/leaderboard.php?";
 	/*
 	 * Highscore url
 	 */
-	private string highscoreUrl = "http://leaderboard.example/api/leaderboard.php?";  
+	public string highscoreUrl = "http://leaderboard.example/api/leaderboard.php?";  
 	
 	/*
 	 * A timer for highscore refreshing when idling.
@@ -82,8 +82,8 @@ public class ScoreKeeper : MonoBehaviour
 		playerName = PlayerPrefs.GetString("Player Name", "Dr Funkenstein");
 		
 		// Sen verran erilaiset polut että pakko jakaa vielä enemmän, bah!
-		fileTarget = (Application.dataPath + "\\" + fileName);
-		fileTarget2 = (Application.dataPath + "\\" + fileName2);
+		fileTarget = (Application.dataPath + "/" + fileName);
+		fileTarget2 = (Application.dataPath + "/" + fileName2);
 		
 		Thread.CurrentThread.CurrentCulture = new CultureInfo("FI-fi");	
 		DontDestroyOnLoad(this);

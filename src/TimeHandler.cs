@@ -58,9 +58,9 @@ public class TimeHandler : MonoBehaviour
 		highScore = (float)GameObject.Find("ScoreKeeper").GetComponent<ScoreKeeper>().GetScore(Application.loadedLevelName);
 		timeScale = Time.timeScale;
 		// Waits three real seconds: timeScale is read just above, and WaitForSeconds counts scaled
-		// time, so 3/timeScale scaled seconds pass in about 3 real seconds (at scale 3, one scaled
-		// second).
-		yield return new WaitForSeconds(3/timeScale);
+		// time, so 3*timeScale scaled seconds pass in 3 real seconds (at scale 3, nine scaled
+		// seconds).
+		yield return new WaitForSeconds(3*timeScale);
 			SetCountdown();
 			deathCount = 0;
     }
@@ -256,7 +256,7 @@ public class TimeHandler : MonoBehaviour
 		// they depend on.
 		CheckTime();
 		GameObject.Find("ScoreKeeper").GetComponent<ScoreKeeper>().UnlockLevel(seuraavaLevel);
-		GameObject.Find("ScoreKeeper").GetComponent<ScoreKeeper>().UploadScore(Application.loadedLevelName, finishTime);
+		GameObject.Find("ScoreKeeper").GetComponent<ScoreKeeper>().StartCoroutine(GameObject.Find("ScoreKeeper").GetComponent<ScoreKeeper>().UploadScore(Application.loadedLevelName, finishTime));
 		GameObject.Find("jukebox").GetComponent<Jukebox>().PlayFinishSound(newHighScore);
 		GameObject.Find("ScoreKeeper").GetComponent("ScoreKeeper").SendMessage("ShowHighScores", null, SendMessageOptions.DontRequireReceiver);
 		print ("yo");
