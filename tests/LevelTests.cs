@@ -284,6 +284,6 @@ public class LevelTests : GameTest
 		Tap("escape");
 		Assert.Equal("start", Application.loadedLevelName);
 		Assert.Contains("highJumpLab:1,5", Data("highscore.txt"));
-		Assert.Contains("Dr Funkenstein\t15", new WWW(Leaderboard + "map=highJumpLab").text);
+		Assert.Contains("Dr Funkenstein\t15", new WWW(Leaderboard + "map=highJumpLab").data);
 	}
 }

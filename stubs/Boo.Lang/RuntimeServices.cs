@@ -76,7 +76,6 @@ namespace Boo.Lang.Runtime
 
 		public static object InvokeBinaryOperator(string operatorName, object lhs, object rhs)
 		{
-			if (operatorName == "op_Addition" && (lhs is string || rhs is string)) return string.Concat(lhs, rhs);
 			if (IsNumber(lhs) && IsNumber(rhs))
 			{
 				double a = Convert.ToDouble(lhs), b = Convert.ToDouble(rhs);
@@ -85,12 +84,9 @@ namespace Boo.Lang.Runtime
 					"op_Addition" => a + b,
 					"op_Subtraction" => a - b,
 					"op_Multiply" => a * b,
-					"op_Division" => a / b,
-					"op_Modulus" => a % b,
 					_ => throw new ArgumentException(operatorName),
 				};
-				Type type = Promote(lhs, rhs);
-				return type == typeof(int) && operatorName == "op_Division" ? (int)lhs / (int)rhs : Convert.ChangeType(result, type);
+				return Convert.ChangeType(result, Promote(lhs, rhs));
 			}
 			return Operator(operatorName, lhs, rhs);
 		}

@@ -35,8 +35,6 @@ namespace UnityEngine
 		public static readonly List<string> Log = new List<string>();
 		public static readonly List<string> Errors = new List<string>();
 		public static bool Quit;
-		// Also write what the scripts print to the console.
-		public static bool Echo;
 		public static string DataPath = AppContext.BaseDirectory + "Data";
 
 		// Empties the world and the engine's state, for a new run.
@@ -100,11 +98,7 @@ namespace UnityEngine
 		public static void Click(string buttonText) => clicked = buttonText;
 		public static bool Shows(string text) => Drawn.Any(d => d.Contains(text));
 
-		internal static void Print(string message)
-		{
-			Log.Add(message);
-			if (Echo) Console.WriteLine(message);
-		}
+		internal static void Print(string message) => Log.Add(message);
 
 		internal static void Error(string message)
 		{
@@ -123,7 +117,6 @@ namespace UnityEngine
 			}
 			foreach (GameObject o in objects.ToList()) if (!Root(o).kept) Remove(o);
 			Application.loadedLevelName = name;
-			Application.loadedLevel = index;
 			Time.timeSinceLevelLoad = 0;
 			scenes[index].build();
 			foreach (GameObject o in objects.ToList()) if (o.live) Send(o, "OnLevelWasLoaded", index);
@@ -131,9 +124,10 @@ namespace UnityEngine
 
 		static GameObject Root(GameObject o) => o.transform.parent == null ? o : Root(o.transform.parent.gameObject);
 
-		public static void Run(float seconds, float frameSeconds = 1 / 60f)
+		// Steps frames of 1/60 s for the given seconds.
+		public static void Run(float seconds)
 		{
-			for (float t = 0; t < seconds - 1e-6f; t += frameSeconds) Step(frameSeconds);
+			for (float t = 0; t < seconds - 1e-6f; t += 1 / 60f) Step();
 		}
 
 		// One frame: Start, the physics step and its contact messages, Update, coroutines, LateUpdate,
@@ -186,11 +180,10 @@ namespace UnityEngine
 
 		static void StartScripts()
 		{
-			foreach (Behaviour b in Scripts().OfType<MonoBehaviour>().Where(b => b.awoken && !b.started && b.enabled))
+			foreach (MonoBehaviour b in Scripts().OfType<MonoBehaviour>().Where(b => b.awoken && !b.started && b.enabled))
 			{
 				b.started = true;
-				object result = Invoke(b, "Start", null);
-				if (result is IEnumerator routine) StartCoroutine((MonoBehaviour)b, routine);
+				if (Invoke(b, "Start", null) is IEnumerator routine) StartCoroutine(b, routine);
 			}
 		}
 
@@ -266,7 +259,6 @@ namespace UnityEngine
 			{
 				case WaitForSeconds _: return Time.time >= r.resumeAt;
 				case WWW w: w.Wait(); return true;
-				case Coroutine c: return c.done;
 				default: return true;
 			}
 		}

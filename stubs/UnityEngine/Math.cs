@@ -43,14 +43,11 @@ namespace UnityEngine
 		public static bool operator !=(Vector3 a, Vector3 b) => !(a == b);
 		public override bool Equals(object other) => other is Vector3 v && x == v.x && y == v.y && z == v.z;
 		public override int GetHashCode() => HashCode.Combine(x, y, z);
-		public override string ToString() => "(" + x.ToString("F1") + ", " + y.ToString("F1") + ", " + z.ToString("F1") + ")";
 	}
 
 	public struct Vector2
 	{
 		public float x, y;
-
-		public Vector2(float x, float y) { this.x = x; this.y = y; }
 	}
 
 	public struct Quaternion

@@ -61,8 +61,6 @@ namespace UnityEngine
 	{
 		public Collider collider;
 		public GameObject gameObject => collider.gameObject;
-		public Rigidbody rigidbody => collider.rigidbody;
-		public Transform transform => collider.transform;
 	}
 
 	public struct RaycastHit

@@ -42,7 +42,6 @@ namespace UnityEngine
 		public static bool GetKeyDown(string name) => down.Contains(name);
 		public static bool GetKeyDown(KeyCode key) => GetKeyDown(Name(key));
 		public static bool GetKeyUp(string name) => up.Contains(name);
-		public static bool GetKeyUp(KeyCode key) => GetKeyUp(Name(key));
 		public static bool GetButton(string name) => GetKey(name);
 		public static bool GetButtonDown(string name) => GetKeyDown(name);
 	}
@@ -50,7 +49,6 @@ namespace UnityEngine
 	public static class Application
 	{
 		public static string loadedLevelName { get; internal set; }
-		public static int loadedLevel { get; internal set; }
 		public static string dataPath => Host.DataPath;
 
 		// After the frame, as Unity's.
@@ -118,10 +116,8 @@ namespace UnityEngine
 			}
 		}
 
-		public bool isDone => request.IsCompleted;
 		internal void Wait() => request.Wait();
 		public string data { get { Wait(); return body; } }
-		public string text => data;
 		public string error { get { Wait(); return failure; } }
 	}
 
@@ -169,7 +165,6 @@ namespace UnityEngine
 			if (what != null) Host.Drawn.Add(what);
 		}
 
-		public static void Label(Rect position, string text) => Draw(text);
 		public static void Label(Rect position, string text, GUIStyle style) => Draw(text);
 		public static void Label(Rect position, Texture image) => Draw(image ? image.name : null);
 		public static void DrawTexture(Rect position, Texture image) => Label(position, image);

@@ -22,11 +22,7 @@ namespace UnityScript.Lang
 
 		public int length => items.Count;
 
-		public object this[int index]
-		{
-			get { return items[index]; }
-			set { items[index] = value; }
-		}
+		public object this[int index] => items[index];
 
 		public void Push(object value) => items.Add(value);
 		public void Add(object value) => items.Add(value);
@@ -58,7 +54,7 @@ namespace UnityScript.Lang
 		public static object Invoke(object target, string name, object[] args, Type scriptBaseType) => RuntimeServices.Invoke(target, name, args);
 
 		public static IEnumerator GetEnumerator(object obj) =>
-			obj is Array array ? new ListEnumerator(array.items) : obj is IList list ? new ListEnumerator(list) : ((IEnumerable)obj).GetEnumerator();
+			obj is Array array ? new ListEnumerator(array.items) : ((IEnumerable)obj).GetEnumerator();
 
 		public static void Update(IEnumerator iterator, object newValue)
 		{
