@@ -81,6 +81,7 @@ public class MenuTests : GameTest
 	{
 		Scenes.Register(Leaderboard);
 		Host.AddScene("level3", () => Scenes.CameraAt("Main Camera", 7, 8, -10));
+		Host.AddScene("level2", () => Scenes.CameraAt("Main Camera", 0, 0, -10));
 		PlayerPrefs.SetInt("ekaKaynnistys", 1);
 		Host.LoadLevel("start");
 		Host.Run(1);
@@ -103,6 +104,9 @@ public class MenuTests : GameTest
 		Host.Run(0.2f);
 		Assert.Equal("ufobiisi", music.clip.name);
 		Assert.Contains(Math.Round(music.time), new double[] { 0, 203 });
+		Host.LoadLevel("level2");
+		Host.Run(5.1f);
+		Assert.Equal("lontoobiisi", music.clip.name);
 	}
 
 	[Fact]
