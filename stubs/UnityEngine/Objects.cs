@@ -24,7 +24,6 @@ namespace UnityEngine
 		public static bool operator !=(Object a, Object b) => !(a == b);
 		public override bool Equals(object other) => other is Object o ? this == o : other == null && destroyed;
 		public override int GetHashCode() => System.Runtime.CompilerServices.RuntimeHelpers.GetHashCode(this);
-		public override string ToString() => name + " (" + GetType().Name + ")";
 
 		public static Object Instantiate(Object original) => Host.Instantiate((GameObject)original);
 
