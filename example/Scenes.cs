@@ -128,6 +128,8 @@ public static class Scenes
 	{
 		GameObject player = Make("player", x, y);
 		player.layer = 11;
+		// Facing right, as PelvisMover turns it, so the parts below keep their places.
+		player.transform.eulerAngles = new Vector3(0, 90, 0);
 		player.AddComponent<Rigidbody>();
 		Box(player, 1, 2);
 		foreach (string part in new[] { "pivotPoint", "spine2", "Player Center", "CameraLookTarget" }) Make(part, x, y, player.transform);

@@ -105,9 +105,9 @@ public class Shooter : MonoBehaviour {
                     // direction.
                     if (pushVector.x < 0) pushVector = new Vector3(pushVector.x * -1, pushVector.y, pushVector.z);
                     // The offset is capped at length 10. For example, (-3, 4, 0) becomes (3, 4,
-                    // 0), length 5, giving a force of 750 times pushSign.
+                    // 0), length 5, giving a force of (450 times pushSign, 600, 0).
                     if (Vector3.Distance(pushVector, Vector3.zero) > 10) pushVector = pushVector.normalized * 10;
-    			    col.rigidbody.AddForce(pushVector * 150 * pushSign);
+    			    col.rigidbody.AddForce(new Vector3(pushVector.x * pushSign, pushVector.y, pushVector.z) * 150);
                     }
                 }
             }

@@ -181,6 +181,16 @@ public class PlayerTests : GameTest
 		Tap("c");
 		Assert.Equal(0, player.rigidbody.velocity.x);
 		Assert.True(crate.rigidbody.velocity.x > 0);
+		// Facing left, the muzzle and the blast point turn to the player's left side.
+		Host.Release("s");
+		Host.MoveMouse(0, Screen.height / 2);
+		Host.Run(0.7f);
+		Assert.True(Find("bulletSpawnPoint").transform.position.x < player.transform.position.x);
+		crate.transform.position = Find("Airblast Position").transform.position + new Vector3(-3, 3, 0);
+		crate.rigidbody.velocity = Vector3.zero;
+		Tap("Fire2");
+		Assert.True(crate.rigidbody.velocity.x < 0 && crate.rigidbody.velocity.y > 0);
+		Assert.True(player.rigidbody.velocity.x > 0);
 	}
 
 	[Fact]

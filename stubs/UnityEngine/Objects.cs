@@ -178,9 +178,9 @@ namespace UnityEngine
 	public sealed class Transform : Component
 	{
 		Vector3 worldPosition;
+		Quaternion worldRotation = Quaternion.identity;
 		Transform parentTransform;
 		internal readonly List<Transform> children = new List<Transform>();
-		public Quaternion rotation = Quaternion.identity;
 		public Vector3 localScale = Vector3.one;
 
 		// Positions are world positions; moving a transform carries its children along.
@@ -192,6 +192,23 @@ namespace UnityEngine
 				Vector3 delta = value - worldPosition;
 				worldPosition = value;
 				foreach (Transform child in children) child.position += delta;
+			}
+		}
+
+		// Rotations are world rotations; turning a transform turns its children round its position.
+		public Quaternion rotation
+		{
+			get { return worldRotation; }
+			set
+			{
+				Quaternion back = new Quaternion(-worldRotation.x, -worldRotation.y, -worldRotation.z, worldRotation.w);
+				Quaternion turn = value * back;
+				worldRotation = value;
+				foreach (Transform child in children)
+				{
+					child.position = worldPosition + turn * (child.position - worldPosition);
+					child.rotation = turn * child.rotation;
+				}
 			}
 		}
 
