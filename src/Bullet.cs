@@ -47,11 +47,10 @@ public class Bullet : UnityEngine.MonoBehaviour
 			UnityEngine.Object.Instantiate(this.explosionPrefab, this.transform.position, UnityEngine.Quaternion.identity);
 			other.gameObject.SendMessage("HitWithRocket", null, UnityEngine.SendMessageOptions.DontRequireReceiver);
 			UnityEngine.Object.Destroy(this.gameObject);
+			// The explosion sound spawns only here, where the rocket explodes.
+			object value2 = UnityEngine.Object.Instantiate(this.explosionSoundPrefab, this.gameObject.transform.position, UnityEngine.Quaternion.identity);
+			UnityScript.Lang.UnityRuntimeServices.Invoke(Boo.Lang.Runtime.RuntimeServices.Invoke(value2, "GetComponent", new object[] {typeof(SamplePlayer)}), "PlaySound", new object[0], typeof(UnityEngine.MonoBehaviour));
 		}
-		// This runs for every trigger, including the reflect and pass-through cases, so an
-		// explosion sound spawns even when nothing explodes.
-		object value2 = UnityEngine.Object.Instantiate(this.explosionSoundPrefab, this.gameObject.transform.position, UnityEngine.Quaternion.identity);
-		UnityScript.Lang.UnityRuntimeServices.Invoke(Boo.Lang.Runtime.RuntimeServices.Invoke(value2, "GetComponent", new object[] {typeof(SamplePlayer)}), "PlaySound", new object[0], typeof(UnityEngine.MonoBehaviour));
 	}
 
 	public void Main()

@@ -31,8 +31,9 @@ public class Explosive : MonoBehaviour {
              // upward.
              hit.rigidbody.AddExplosionForce(blastPower, explosionPos, blastRadius, 3.0F);
              // Distance is measured to the rigidbody's position, not the collider, and every
-             // script on the hit object with an ExplosionNear method receives it.
-             hit.SendMessage("ExplosionNear", Vector3.Distance(hit.rigidbody.position, explosionPos), SendMessageOptions.DontRequireReceiver);
+             // script on the hit object with an ExplosionNear method receives it, except this
+             // explosive's own.
+             if (hit.gameObject != gameObject) hit.SendMessage("ExplosionNear", Vector3.Distance(hit.rigidbody.position, explosionPos), SendMessageOptions.DontRequireReceiver);
          }
      }
      if (blastDestroysObject) {

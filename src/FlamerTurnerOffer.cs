@@ -16,9 +16,8 @@ public class FlamerTurnerOffer : MonoBehaviour {
 
 	public void Update () {
 		
-		// deltaTime already scales with timeScale, so this counts time scaled twice; at timeScale
-		// 0.5 a toggle takes about 48 real seconds.
-		resetTimer += Time.deltaTime*Time.timeScale;
+		// deltaTime already scales with timeScale, so this counts scaled time.
+		resetTimer += Time.deltaTime;
 		
 		// Toggles about every 12 scaled seconds, and resetting to 0 drops any extra time.
 		if (resetTimer > 12) {

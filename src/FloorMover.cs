@@ -68,6 +68,8 @@ public class FloorMover : MonoBehaviour {
 			transform.position = Vector3.Lerp(posStart, posEnd, lerp);
 			
 		}
+		// While stopped the clock stands, so a new Trigger resumes from where the floor stopped.
+		else if (timeSet) startTime += Time.deltaTime;
 	}
 	
 	public void LateUpdate() {
@@ -85,7 +87,8 @@ public class FloorMover : MonoBehaviour {
 	}
 	
 	/// <summary>
-	/// Each call flips between moving and stopped; stopping keeps the current position.
+	/// Each call flips between moving and stopped; stopping keeps the current position, and
+	/// moving again resumes from it.
 	/// </summary>
 	public void Trigger() {
 		
@@ -97,14 +100,14 @@ public class FloorMover : MonoBehaviour {
 	}
 	
 	/// <summary>
-	/// Any touching body sets this, not only the player.
+	/// Only the player (layer 11) sets this.
 	/// </summary>
 	public void OnCollisionStay(Collision collisionInfo) {
-		touchingPlayer = true;
+		if (collisionInfo.gameObject.layer == 11) touchingPlayer = true;
 	}
 	
 	public void OnCollisionExit(Collision collisionInfo) {
-		touchingPlayer = false;
+		if (collisionInfo.gameObject.layer == 11) touchingPlayer = false;
 	}
 	
 	

@@ -157,6 +157,7 @@ public class Jukebox : MonoBehaviour {
 		
 			gameObject.GetComponent<AudioSource>().time = (float)loytyvatCheckpointit[testRandom];
 		
+		fadingOut = false;
 		fadingIn = true;
 		
 		yield return null;
@@ -185,6 +186,8 @@ public class Jukebox : MonoBehaviour {
 			yield return new WaitForSeconds(delay);
 		if (maailma == 0)
 			gameObject.GetComponent<AudioSource>().clip = lontoobiisi;
+		else
+			gameObject.GetComponent<AudioSource>().clip = ufobiisi;
 			
 		gameObject.GetComponent<AudioSource>().Play();
 		gameObject.GetComponent<AudioSource>().time = 0;

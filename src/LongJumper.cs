@@ -102,6 +102,8 @@ public class LongJumper : MonoBehaviour {
 		if (Input.GetKey(KeyCode.R))
 		{
 			dead = false;
+			highestPoint = startLocation;
+			highScore = 0;
 			GameObject.Find("ScoreKeeper").GetComponent("ScoreKeeper").SendMessage("HideScores",null,SendMessageOptions.DontRequireReceiver);
 			GameObject.Find("player").SendMessage("EnableControls",null,SendMessageOptions.DontRequireReceiver);
 		}

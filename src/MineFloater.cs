@@ -36,7 +36,7 @@ public class MineFloater : MonoBehaviour
 	public void Update()
 	{
 		// The direction is checked before moving, so a mine turns on the frame after passing
-		// kaanneKohta above or below its start.
+		// kaanneKohta above or kaanneKohtaYlos below its start.
 		CheckDirection();
 		if (suuntaYlos)
 		{
@@ -61,7 +61,7 @@ public class MineFloater : MonoBehaviour
 		{
 			suuntaYlos = false;
 		}
-		else if  (alkuSijainti.y - gameObject.transform.position.y > kaanneKohta)
+		else if  (alkuSijainti.y - gameObject.transform.position.y > kaanneKohtaYlos)
 		{
 			suuntaYlos = true;
 		}

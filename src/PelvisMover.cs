@@ -47,16 +47,16 @@ public class PelvisMover : MonoBehaviour
 			GameObject go = GameObject.Find("spine2");
 
 			// Within 6 units of the player horizontally, the spine holds the last aimed rotation.
-			// memoryAngle stays null until the aiming below has run once.
+			// Until the aiming below has run once, it keeps its own rotation.
 			if (Mathf.Abs(crosshair.position.x - GameObject.Find("player").transform.position.x) < 6)
 			{
 				if (facingDirection == 1)
 				{
-					go.transform.rotation = (Quaternion)memoryAngle;
+					go.transform.rotation = (Quaternion)(memoryAngle ?? go.transform.rotation);
 				}
 				if (facingDirection == 0)
 				{
-					go.transform.rotation = (Quaternion)memoryAngle;
+					go.transform.rotation = (Quaternion)(memoryAngle ?? go.transform.rotation);
 				}
 				
 			}

@@ -80,13 +80,13 @@ public class PlayerController : UnityEngine.MonoBehaviour
 				if (controlsEnabled)
 				{
 					crouching = true;
-					// Speed 0 blocks grounded movement; it returns to 20 when s is released or on
-					// the next collision.
+					// Speed 0 blocks grounded movement; it returns to 20 when s or left ctrl is
+					// released or on the next collision.
 					maxMovementSpeed = 0;
                     ((PlayerAnimation)GetComponent(typeof(PlayerAnimation))).StartCrouching();
 				}
 			}
-			if (UnityEngine.Input.GetKeyUp("s"))
+			if (UnityEngine.Input.GetKeyUp("s") || UnityEngine.Input.GetKeyUp("left ctrl"))
 			{
 				crouching = false;
 				maxMovementSpeed = 20;

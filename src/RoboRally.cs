@@ -38,9 +38,9 @@ public class RoboRally : UnityEngine.MonoBehaviour
         print("Collision!");
         // Layers 13 and 28 make the robot turn around.
         if(other.gameObject.layer == 13 || other.gameObject.layer == 28){
-            if(other != lastColliderHit)
+            if(other.gameObject != lastColliderHit)
             {
-                other = (UnityEngine.Collision)lastColliderHit;
+                lastColliderHit = other.gameObject;
                 speed *= -1;
                 animation["Walkcycle"].speed = animation["Walkcycle"].speed * (-1);
                 print("Turning yo!");
@@ -57,8 +57,9 @@ public class RoboRally : UnityEngine.MonoBehaviour
             gameObject.transform.position = position;
 		}
 		float realSpeed = (speed * UnityEngine.Time.deltaTime);
-		// Caps the per-frame push at 50: speed 4000 at 60 fps gives 66.7, which becomes 50.
+		// Caps the per-frame push at 50 either way: speed 4000 at 60 fps gives 66.7, which becomes 50.
 		if (realSpeed > 50) realSpeed = 50;
+		else if (realSpeed < -50) realSpeed = -50;
 		if (UnityEngine.Input.GetKey("r"))
 		{
             gameObject.transform.position = originalPosition;

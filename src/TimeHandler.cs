@@ -79,8 +79,9 @@ public class TimeHandler : MonoBehaviour
         currentTime = (Time.timeSinceLevelLoad - startTime)/timeScale;
 		
 		// Seuraava Level
-		if (Input.GetKey(KeyCode.M))
+		if (Input.GetKeyDown(KeyCode.M))
 		{
+			ResetTimeScale();
 			Application.LoadLevel(seuraavaLevel);
 		}
         
@@ -89,6 +90,7 @@ public class TimeHandler : MonoBehaviour
 		{
 			GameObject.Find("ScoreKeeper").GetComponent<ScoreKeeper>().HideScores();
 			GameObject.Find("ScoreKeeper").GetComponent<ScoreKeeper>().WriteProgression();
+			ResetTimeScale();
             Application.LoadLevel("menu");
 		}
 		

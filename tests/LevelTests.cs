@@ -83,7 +83,9 @@ public class LevelTests : GameTest
 		trigger.activateTarget = "floor";
 		trigger.targetType = "FloorMover";
 		GameObject player = Body("player", 50, 0, 11);
+		Body("crate", 0, -2);
 		Host.Run(0.5f);
+		Assert.Equal(50, player.transform.position.x);
 		Assert.InRange(floor.transform.position.x, 4.5f, 5.5f);
 		Assert.Equal(0, floor.transform.position.z);
 		player.transform.position = floor.transform.position + new Vector3(0, 1, 0);
@@ -92,6 +94,12 @@ public class LevelTests : GameTest
 		Assert.InRange(floor.transform.position.x - player.transform.position.x, 0, 0.3f);
 		Host.Run(0.5f);
 		Assert.InRange(floor.transform.position.x, 4.5f, 5.5f);
+		floor.SendMessage("Trigger");
+		float stopped = floor.transform.position.x;
+		Host.Run(0.3f);
+		floor.SendMessage("Trigger");
+		Host.Step();
+		Assert.InRange(floor.transform.position.x, stopped - 0.3f, stopped);
 		Tap("r");
 		Assert.Equal(new Vector3(0, -3, 0), floor.transform.position);
 	}
@@ -136,11 +144,16 @@ public class LevelTests : GameTest
 		Host.Run(12);
 		Assert.False(flames.active);
 		Assert.False(emitter.GetComponent<ParticleEmitter>().emit);
-		Assert.InRange(mine.transform.position.y, 50 - floater.kaanneKohta - 0.2f, 50 + floater.kaanneKohta + 0.2f);
+		Assert.InRange(mine.transform.position.y, 50 - floater.kaanneKohtaYlos - 0.2f, 50 + floater.kaanneKohta + 0.2f);
 		bridge.rigidbody.velocity = Vector3.zero;
 		bridge.SendMessage("ExplosionNear", 3f);
 		Host.Step();
 		Assert.True(bridge.rigidbody.velocity.x < 0);
+		Time.timeScale = 3;
+		Host.Run(2);
+		Assert.False(flames.active);
+		Host.Run(2.1f);
+		Assert.True(flames.active);
 	}
 
 	static void LevelWithRobots()
@@ -176,6 +189,11 @@ public class LevelTests : GameTest
 		rally.SendMessage("ExplosionNear", 5f);
 		Assert.True(rally.animation.IsPlaying("Walkcycle"));
 		Host.Run(0.3f);
+		Assert.True(rally.GetComponent<RoboRally>().speed < 0);
+		rally.transform.position = new Vector3(100, 20, 0);
+		Host.Step();
+		rally.transform.position = new Vector3(102.5f, 20, 0);
+		Host.Step();
 		Assert.True(rally.GetComponent<RoboRally>().speed < 0);
 		Host.Press("r");
 		Host.Step();

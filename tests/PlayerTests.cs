@@ -47,6 +47,8 @@ public class PlayerTests : GameTest
 		Host.Release("s");
 		Host.Release("d");
 		Host.Step();
+		Tap("left ctrl");
+		Assert.False(controller.crouching);
 		Tap("w");
 		Host.Run(0.2f);
 		Assert.False(controller.grounded);
@@ -66,6 +68,9 @@ public class PlayerTests : GameTest
 	public void TheCrosshairSitsWhereTheMouseRayMeetsZeroAndThePlayerFacesIt()
 	{
 		GameObject player = Player();
+		Host.MoveMouse(Screen.width / 2, Screen.height / 2);
+		Host.Step();
+		Assert.Empty(Host.Errors);
 		Host.MoveMouse(Screen.width * 0.9f, Screen.height * 0.75f);
 		Host.Step();
 		float tan = (float)Math.Tan(Math.PI / 6);
@@ -199,6 +204,7 @@ public class PlayerTests : GameTest
 		GameObject bang = Host.Prefab("bang", typeof(AudioSource), typeof(SamplePlayer));
 		bang.GetComponent<SamplePlayer>().samples = Scenes.Sounds("bang", 1);
 		GameObject mesh = Host.Prefab("mesh", typeof(ExplosionMesh));
+		mesh.tag = "mesh";
 		foreach ((string name, float x) in new[] { ("barrel", 5f), ("far barrel", 25f) })
 		{
 			Explosive explosive = Body(name, x, 0).AddComponent<Explosive>();
@@ -219,7 +225,9 @@ public class PlayerTests : GameTest
 		Assert.True(Find("explosion(Clone)").transform.localScale.x > 0.4f);
 		Host.Run(0.4f);
 		Assert.Null(Find("explosion(Clone)"));
+		int meshes = GameObject.FindGameObjectsWithTag("mesh").Length;
 		Find("far barrel").SendMessage("HitWithRocket");
+		Assert.Equal(meshes + 1, GameObject.FindGameObjectsWithTag("mesh").Length);
 		Host.Step();
 		Assert.Null(Find("far barrel"));
 		Host.Run(0.8f);

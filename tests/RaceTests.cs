@@ -38,8 +38,11 @@ public class RaceTests : GameTest
 		Assert.Equal("menu", Application.loadedLevelName);
 		Assert.Contains("level3:1", Data("progression.txt"));
 		Host.LoadLevel("level1");
+		Find("Time Handler").SendMessage("Death");
+		Host.Run(0.5f);
 		Tap("m");
 		Assert.Equal("level2", Application.loadedLevelName);
+		Assert.Equal(3, Time.timeScale);
 	}
 
 	[Fact]
