@@ -21,7 +21,7 @@ public class AirblastSound : UnityEngine.MonoBehaviour
 	{
 		// Unity's integer Range excludes its upper bound, so the index runs from 0 to length - 1
 		// and every clip can be chosen.
-		int i = UnityEngine.Random.Range(0, checked(UnityScript.Lang.Extensions.get_length((System.Array)this.samples)));
+		int i = UnityEngine.Random.Range(0, UnityScript.Lang.Extensions.get_length(this.samples));
 		UnityEngine.Component component = this.gameObject.GetComponent(typeof(UnityEngine.AudioSource));
 		string name = "clip";
 		UnityEngine.AudioClip[] array = this.samples;

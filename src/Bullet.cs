@@ -17,7 +17,7 @@ public class Bullet : UnityEngine.MonoBehaviour
 	{
 		// Velocity is set once at spawn; direction is normalized so the speed is always 50 units
 		// per second whatever its length.
-		Boo.Lang.Runtime.RuntimeServices.SetProperty(this.GetComponent(typeof(UnityEngine.Rigidbody)), "velocity", (object)(this.direction.normalized * (float)this.speed));
+		Boo.Lang.Runtime.RuntimeServices.SetProperty(this.GetComponent(typeof(UnityEngine.Rigidbody)), "velocity", this.direction.normalized * this.speed);
 		object value = UnityEngine.Object.Instantiate(this.soundPrefab, this.gameObject.transform.position, UnityEngine.Quaternion.identity);
 		UnityScript.Lang.UnityRuntimeServices.Invoke(Boo.Lang.Runtime.RuntimeServices.Invoke(value, "GetComponent", new object[] {typeof(SamplePlayer)}), "PlaySound", new object[0], typeof(UnityEngine.MonoBehaviour));
 	}

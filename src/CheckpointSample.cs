@@ -20,7 +20,7 @@ public class CheckpointSample : UnityEngine.MonoBehaviour
 	public void PlaySound()
 	{
 		// Range's upper bound is exclusive, so every sample in the array can be played.
-		int i = UnityEngine.Random.Range(0, checked(UnityScript.Lang.Extensions.get_length((System.Array)this.samples)));
+		int i = UnityEngine.Random.Range(0, UnityScript.Lang.Extensions.get_length(this.samples));
 		UnityEngine.Component component = this.gameObject.GetComponent(typeof(UnityEngine.AudioSource));
 		string name = "clip";
 		UnityEngine.AudioClip[] array = this.samples;

@@ -18,7 +18,7 @@ public class DeathSound : UnityEngine.MonoBehaviour
 	public void PlaySound()
 	{
 		// With an exclusive upper bound, every clip in each array can be picked.
-		int i = UnityEngine.Random.Range(0, checked(UnityScript.Lang.Extensions.get_length((System.Array)this.samples)));
+		int i = UnityEngine.Random.Range(0, UnityScript.Lang.Extensions.get_length(this.samples));
 		UnityEngine.Component component = this.gameObject.GetComponent(typeof(UnityEngine.AudioSource));
 		string name = "clip";
 		UnityEngine.AudioClip[] array = this.samples;
@@ -30,7 +30,7 @@ public class DeathSound : UnityEngine.MonoBehaviour
 	{
 		// The index comes from finishHighscoreSamples only, and is used only in the highscore
 		// branch.
-		int i = UnityEngine.Random.Range(0, checked(UnityScript.Lang.Extensions.get_length((System.Array)this.finishHighscoreSamples)));
+		int i = UnityEngine.Random.Range(0, UnityScript.Lang.Extensions.get_length(this.finishHighscoreSamples));
 		if (highscore) {
 			UnityEngine.Component component = this.gameObject.GetComponent(typeof(UnityEngine.AudioSource));
 			string name = "clip";
@@ -40,7 +40,7 @@ public class DeathSound : UnityEngine.MonoBehaviour
 			return;
 		}
 		// finishSamples gets its own index so its length is what limits the range.
-		int j = UnityEngine.Random.Range(0, checked(UnityScript.Lang.Extensions.get_length((System.Array)this.finishSamples)));
+		int j = UnityEngine.Random.Range(0, UnityScript.Lang.Extensions.get_length(this.finishSamples));
 		UnityEngine.Component component2 = this.gameObject.GetComponent(typeof(UnityEngine.AudioSource));
 		string name2 = "clip";
 		UnityEngine.AudioClip[] array2 = this.finishSamples;

@@ -16,12 +16,12 @@ public class DynamicObjectReturner : UnityEngine.MonoBehaviour
 	public void Start()
 	{
 		this.currentSet = UnityEngine.GameObject.Find("Dynamic Objects");
-		this.backup = (UnityEngine.GameObject)(object)UnityEngine.Object.Instantiate(this.currentSet);
+		this.backup = (UnityEngine.GameObject)UnityEngine.Object.Instantiate(this.currentSet);
 		UnityEngine.Component[] meshRenderers = this.backup.GetComponentsInChildren(typeof(UnityEngine.MeshRenderer), true);
 		UnityEngine.Component meshRenderer = null;
 		int index = 0;
 		UnityEngine.Component[] array = meshRenderers;
-		int length = ((System.Array)array).Length;
+		int length = array.Length;
 		if (index < length) {
 			do {
 				meshRenderer = array[index];
@@ -51,7 +51,7 @@ public class DynamicObjectReturner : UnityEngine.MonoBehaviour
 		UnityEngine.Component meshRenderer = null;
 		int index = 0;
 		UnityEngine.Component[] array = meshRenderers;
-		int length = ((System.Array)array).Length;
+		int length = array.Length;
 		if (index < length) {
 			do {
 				meshRenderer = array[index];
@@ -62,13 +62,13 @@ public class DynamicObjectReturner : UnityEngine.MonoBehaviour
 		this.currentSet = this.backup;
 		// The new backup is cloned before the game changes the live objects, so it holds their
 		// starting state.
-		this.backup = (UnityEngine.GameObject)(object)UnityEngine.Object.Instantiate(this.currentSet);
+		this.backup = (UnityEngine.GameObject)UnityEngine.Object.Instantiate(this.currentSet);
 		this.backup.active = false;
 		UnityEngine.Component[] backupRenderers = this.backup.GetComponentsInChildren(typeof(UnityEngine.MeshRenderer), true);
 		UnityEngine.Component backupRenderer = null;
 		int backupIndex = 0;
 		UnityEngine.Component[] array2 = backupRenderers;
-		int backupLength = ((System.Array)array2).Length;
+		int backupLength = array2.Length;
 		if (backupIndex < backupLength) {
 			do {
 				backupRenderer = array2[backupIndex];

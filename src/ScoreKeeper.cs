@@ -360,7 +360,7 @@ public class ScoreKeeper : MonoBehaviour
 		
 		writeStream = new StreamWriter(fileTarget);		
 		for(int i = 0; i < levelList.length; i++){
-			line += ((object)(levelList[i])).ToString();
+			line += levelList[i].ToString();
 			line += ":";
 			
 			scoreToo = (highScoreTable[levelList[i]]).ToString();
@@ -387,7 +387,7 @@ public class ScoreKeeper : MonoBehaviour
 		
 		writeStream = new StreamWriter(fileTarget2);		
 		for(int i = 0; i < levelList.length; i++){
-			line += ((object)(levelList[i])).ToString();
+			line += levelList[i].ToString();
 			line += ":";
 			
 			if(object.Equals(levelProgression[levelList[i]], true))

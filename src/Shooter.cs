@@ -34,7 +34,7 @@ public class Shooter : MonoBehaviour {
 		// Fire1 and LeftShift fire the same bullet. Every branch also waits out the shot timer and
 		// the first half second after the level loads.
 		if (Input.GetButton("Fire1") && (shootTimer <= 0) && (Time.timeSinceLevelLoad > 0.5f) && controlsEnabled) {
-			((PlayerAnimation) ((Component) this).GetComponent(typeof(PlayerAnimation))).Shoot();
+			((PlayerAnimation) GetComponent(typeof(PlayerAnimation))).Shoot();
 			// Each shot makes a new copy of the bullet mould. Nothing here keeps a reference to it
 			// after this frame.
 			object newBullet = Object.Instantiate(bulletMould);
@@ -60,7 +60,7 @@ public class Shooter : MonoBehaviour {
 			// time at the end of Update.
 			shootTimer = shootInterval;
 		} else if (Input.GetKey(KeyCode.LeftShift) && (shootTimer <= 0) && (Time.timeSinceLevelLoad > 0.5f) && controlsEnabled) {
-			((PlayerAnimation) ((Component) this).GetComponent(typeof(PlayerAnimation))).Shoot();
+			((PlayerAnimation) GetComponent(typeof(PlayerAnimation))).Shoot();
 			object newBullet = Object.Instantiate(bulletMould);
 			Boo.Lang.Runtime.RuntimeServices.SetProperty(Boo.Lang.Runtime.RuntimeServices.Invoke(newBullet, "GetComponent", new object[] {typeof(Bullet)}), "explosionPrefab", explosionPrefab);
 			Vector3 target  = GameObject.Find("bulletSpawnPoint").transform.position;
@@ -77,9 +77,9 @@ public class Shooter : MonoBehaviour {
 			UnityScript.Lang.UnityRuntimeServices.PropagateValueTypeChanges(new UnityScript.Lang.UnityRuntimeServices.ValueTypeChange[] { new UnityScript.Lang.UnityRuntimeServices.MemberValueTypeChange(bulletComponent, "direction", bulletDirection) });
 			shootTimer = shootInterval;
 		} else if (Input.GetButton("Fire2") && (shootTimer <= 0) && (Time.timeSinceLevelLoad > 0.5f) && controlsEnabled || Input.GetKey(KeyCode.C) && (shootTimer <= 0) && (Time.timeSinceLevelLoad > 0.5f) && controlsEnabled) {
-			((PlayerAnimation) ((Component) this).GetComponent(typeof(PlayerAnimation))).Shoot();
+			((PlayerAnimation) GetComponent(typeof(PlayerAnimation))).Shoot();
 			shootTimer = shootInterval;
-			((AirblastSound) ((Component) this).gameObject.GetComponent(typeof(AirblastSound))).PlaySound();
+			((AirblastSound) gameObject.GetComponent(typeof(AirblastSound))).PlaySound();
 			Vector3 airblastPosition  = GameObject.Find("Airblast Position").transform.position;
             // Every collider within 8 units of the "Airblast Position" object is a candidate for
             // the push.

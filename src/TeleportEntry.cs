@@ -18,7 +18,7 @@ public class TeleportEntry : MonoBehaviour {
      {
 		// The entry's own position is read once, at Start. Moving the entry later does not change
 		// GiveLocation.
-		teleportLocation = ((Component) this).gameObject.transform.position;
+		teleportLocation = gameObject.transform.position;
 	}
 	
 	public Vector3 GiveLocation()
@@ -32,8 +32,8 @@ public class TeleportEntry : MonoBehaviour {
 		// This uses the exit's cached position, not its live transform. teleportTarget must have a
 		// TeleportExit on itself or a child.
 		targetLocation  = ((TeleportExit) teleportTarget.GetComponentInChildren(typeof(TeleportExit))).GiveLocation();
-		print(((string) Boo.Lang.Runtime.RuntimeServices.op_Addition(Boo.Lang.Runtime.RuntimeServices.op_Addition(Boo.Lang.Runtime.RuntimeServices.op_Addition(Boo.Lang.Runtime.RuntimeServices.op_Addition(Boo.Lang.Runtime.RuntimeServices.op_Addition(Boo.Lang.Runtime.RuntimeServices.op_Addition("Target location is ", targetLocation.x), " , "), targetLocation.y), " , "), targetLocation.z), ".")));
-		((Component) other).transform.position = targetLocation;
+		print(Boo.Lang.Runtime.RuntimeServices.op_Addition(Boo.Lang.Runtime.RuntimeServices.op_Addition(Boo.Lang.Runtime.RuntimeServices.op_Addition(Boo.Lang.Runtime.RuntimeServices.op_Addition(Boo.Lang.Runtime.RuntimeServices.op_Addition(Boo.Lang.Runtime.RuntimeServices.op_Addition("Target location is ", targetLocation.x), " , "), targetLocation.y), " , "), targetLocation.z), "."));
+		other.transform.position = targetLocation;
 	}
 	
 	public void Main() {

@@ -17,8 +17,8 @@ public class TeleportExit : MonoBehaviour {
 		print(Boo.Lang.Runtime.RuntimeServices.op_Addition(Boo.Lang.Runtime.RuntimeServices.op_Addition("Teleport ", teleportName), " online."));
 		// The location is captured once, at Start. Moving the exit later does not move where
 		// objects land.
-		teleportLocation = ((Component) this).gameObject.transform.position;
-		print(((string) Boo.Lang.Runtime.RuntimeServices.op_Addition(Boo.Lang.Runtime.RuntimeServices.op_Addition(Boo.Lang.Runtime.RuntimeServices.op_Addition(Boo.Lang.Runtime.RuntimeServices.op_Addition(Boo.Lang.Runtime.RuntimeServices.op_Addition(Boo.Lang.Runtime.RuntimeServices.op_Addition("Own location is ", teleportLocation.x), " , "), teleportLocation.y), " , "), teleportLocation.z), ".")));
+		teleportLocation = gameObject.transform.position;
+		print(Boo.Lang.Runtime.RuntimeServices.op_Addition(Boo.Lang.Runtime.RuntimeServices.op_Addition(Boo.Lang.Runtime.RuntimeServices.op_Addition(Boo.Lang.Runtime.RuntimeServices.op_Addition(Boo.Lang.Runtime.RuntimeServices.op_Addition(Boo.Lang.Runtime.RuntimeServices.op_Addition("Own location is ", teleportLocation.x), " , "), teleportLocation.y), " , "), teleportLocation.z), "."));
 	}
 	
 	public Vector3 GiveLocation()

@@ -19,7 +19,7 @@ public class TeleportTorratra : MonoBehaviour {
 	public void OnTriggerEnter(Collider other)
     {
 		targetLocation = teleportTarget.transform.position;
-		((Component) other).transform.position = targetLocation;
+		other.transform.position = targetLocation;
 	}
 	
 	public void Main() {

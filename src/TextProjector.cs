@@ -17,7 +17,7 @@ public class TextProjector : MonoBehaviour {
 	}
 	public void Start()
      {
-		((Light) GameObject.Find("Text Light").light).intensity = 0;
+		GameObject.Find("Text Light").light.intensity = 0;
 		for (int i = 0; i < textPrefabs.Length; i++) {
 			// Every text prefab is put on layer 9 before any copy is made, so the copies inherit
 			// that layer.
@@ -33,24 +33,24 @@ public class TextProjector : MonoBehaviour {
 		// has run out.
 		if (Vector3.Distance(Vector3.zero, player.rigidbody.velocity) > velocityTreshold && (cooldownTimer <= 0))
         {
-			((TextProjector) this).DisplayNewText();
-			((Light) GameObject.Find("Text Light").light).intensity = 5;
+			DisplayNewText();
+			GameObject.Find("Text Light").light.intensity = 5;
 		}
 		// The text is steered by velocity, not placed directly: 10 times its offset from here. An
 		// offset of 2 units gives a speed of 20 toward this point.
-		if (currentText) currentText.rigidbody.velocity = (((Component) this).transform.position - currentText.rigidbody.position) * 10;
+		if (currentText) currentText.rigidbody.velocity = (transform.position - currentText.rigidbody.position) * 10;
 		// Dividing by timeScale counts the cooldown in unscaled time, so slow motion does not
 		// lengthen it.
 		if (cooldownTimer > 0) cooldownTimer -= Time.deltaTime / Time.timeScale;
-        else ((Light)GameObject.Find("Text Light").light).intensity = 0;
+        else GameObject.Find("Text Light").light.intensity = 0;
 	}
 	
 	public void DisplayNewText()
      {
 		// Random.Range with int bounds excludes the upper bound, so any prefab index can be
 		// chosen.
-		int index  = Random.Range(0, (int)UnityScript.Lang.Extensions.get_length((System.Array) textPrefabs));
-		currentText = (GameObject) Object.Instantiate(textPrefabs[Boo.Lang.Runtime.RuntimeServices.NormalizeArrayIndex(textPrefabs, index)], ((Component)this).transform.position, Quaternion.Euler(((Component)this).transform.eulerAngles));
+		int index  = Random.Range(0, UnityScript.Lang.Extensions.get_length(textPrefabs));
+		currentText = (GameObject) Object.Instantiate(textPrefabs[Boo.Lang.Runtime.RuntimeServices.NormalizeArrayIndex(textPrefabs, index)], transform.position, Quaternion.Euler(transform.eulerAngles));
 		// Each spawn restarts the 5 second cooldown. The light stays on until the cooldown ends.
 		cooldownTimer = cooldown;
 	}
