@@ -22,12 +22,9 @@ public class AirblastSound : UnityEngine.MonoBehaviour
 		// Unity's integer Range excludes its upper bound, so the index runs from 0 to length - 1
 		// and every clip can be chosen.
 		int i = UnityEngine.Random.Range(0, UnityScript.Lang.Extensions.get_length(this.samples));
-		UnityEngine.Component component = this.gameObject.GetComponent(typeof(UnityEngine.AudioSource));
-		string name = "clip";
-		UnityEngine.AudioClip[] array = this.samples;
 		// The clip is assigned before Play so the AudioSource on this object starts the newly
 		// picked sample.
-		Boo.Lang.Runtime.RuntimeServices.SetProperty(component, name, array[Boo.Lang.Runtime.RuntimeServices.NormalizeArrayIndex(array, i)]);
+		Boo.Lang.Runtime.RuntimeServices.SetProperty(this.gameObject.GetComponent(typeof(UnityEngine.AudioSource)), "clip", this.samples[Boo.Lang.Runtime.RuntimeServices.NormalizeArrayIndex(this.samples, i)]);
 		UnityScript.Lang.UnityRuntimeServices.Invoke(this.gameObject.GetComponent(typeof(UnityEngine.AudioSource)), "Play", new object[0], typeof(UnityEngine.MonoBehaviour));
 	}
 

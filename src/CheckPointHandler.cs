@@ -9,8 +9,7 @@ public class CheckPointHandler : UnityEngine.MonoBehaviour
 
 	public void Start()
 	{
-		var self = this;
-		self.BuildCheckpoints();
+		this.BuildCheckpoints();
 	}
 
 

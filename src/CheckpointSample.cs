@@ -21,10 +21,7 @@ public class CheckpointSample : UnityEngine.MonoBehaviour
 	{
 		// Range's upper bound is exclusive, so every sample in the array can be played.
 		int i = UnityEngine.Random.Range(0, UnityScript.Lang.Extensions.get_length(this.samples));
-		UnityEngine.Component component = this.gameObject.GetComponent(typeof(UnityEngine.AudioSource));
-		string name = "clip";
-		UnityEngine.AudioClip[] array = this.samples;
-		Boo.Lang.Runtime.RuntimeServices.SetProperty(component, name, array[Boo.Lang.Runtime.RuntimeServices.NormalizeArrayIndex(array, i)]);
+		Boo.Lang.Runtime.RuntimeServices.SetProperty(this.gameObject.GetComponent(typeof(UnityEngine.AudioSource)), "clip", this.samples[Boo.Lang.Runtime.RuntimeServices.NormalizeArrayIndex(this.samples, i)]);
 		UnityScript.Lang.UnityRuntimeServices.Invoke(this.gameObject.GetComponent(typeof(UnityEngine.AudioSource)), "Play", new object[0], typeof(UnityEngine.MonoBehaviour));
 	}
 

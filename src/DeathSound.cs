@@ -19,10 +19,7 @@ public class DeathSound : UnityEngine.MonoBehaviour
 	{
 		// With an exclusive upper bound, every clip in each array can be picked.
 		int i = UnityEngine.Random.Range(0, UnityScript.Lang.Extensions.get_length(this.samples));
-		UnityEngine.Component component = this.gameObject.GetComponent(typeof(UnityEngine.AudioSource));
-		string name = "clip";
-		UnityEngine.AudioClip[] array = this.samples;
-		Boo.Lang.Runtime.RuntimeServices.SetProperty(component, name, array[Boo.Lang.Runtime.RuntimeServices.NormalizeArrayIndex(array, i)]);
+		Boo.Lang.Runtime.RuntimeServices.SetProperty(this.gameObject.GetComponent(typeof(UnityEngine.AudioSource)), "clip", this.samples[Boo.Lang.Runtime.RuntimeServices.NormalizeArrayIndex(this.samples, i)]);
 		UnityScript.Lang.UnityRuntimeServices.Invoke(this.gameObject.GetComponent(typeof(UnityEngine.AudioSource)), "Play", new object[0], typeof(UnityEngine.MonoBehaviour));
 	}
 
@@ -32,19 +29,13 @@ public class DeathSound : UnityEngine.MonoBehaviour
 		// branch.
 		int i = UnityEngine.Random.Range(0, UnityScript.Lang.Extensions.get_length(this.finishHighscoreSamples));
 		if (highscore) {
-			UnityEngine.Component component = this.gameObject.GetComponent(typeof(UnityEngine.AudioSource));
-			string name = "clip";
-			UnityEngine.AudioClip[] array = this.finishHighscoreSamples;
-			Boo.Lang.Runtime.RuntimeServices.SetProperty(component, name, array[Boo.Lang.Runtime.RuntimeServices.NormalizeArrayIndex(array, i)]);
+			Boo.Lang.Runtime.RuntimeServices.SetProperty(this.gameObject.GetComponent(typeof(UnityEngine.AudioSource)), "clip", this.finishHighscoreSamples[Boo.Lang.Runtime.RuntimeServices.NormalizeArrayIndex(this.finishHighscoreSamples, i)]);
 			UnityScript.Lang.UnityRuntimeServices.Invoke(this.gameObject.GetComponent(typeof(UnityEngine.AudioSource)), "Play", new object[0], typeof(UnityEngine.MonoBehaviour));
 			return;
 		}
 		// finishSamples gets its own index so its length is what limits the range.
 		int j = UnityEngine.Random.Range(0, UnityScript.Lang.Extensions.get_length(this.finishSamples));
-		UnityEngine.Component component2 = this.gameObject.GetComponent(typeof(UnityEngine.AudioSource));
-		string name2 = "clip";
-		UnityEngine.AudioClip[] array2 = this.finishSamples;
-		Boo.Lang.Runtime.RuntimeServices.SetProperty(component2, name2, array2[Boo.Lang.Runtime.RuntimeServices.NormalizeArrayIndex(array2, j)]);
+		Boo.Lang.Runtime.RuntimeServices.SetProperty(this.gameObject.GetComponent(typeof(UnityEngine.AudioSource)), "clip", this.finishSamples[Boo.Lang.Runtime.RuntimeServices.NormalizeArrayIndex(this.finishSamples, j)]);
 		UnityScript.Lang.UnityRuntimeServices.Invoke(this.gameObject.GetComponent(typeof(UnityEngine.AudioSource)), "Play", new object[0], typeof(UnityEngine.MonoBehaviour));
 	}
 

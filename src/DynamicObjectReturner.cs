@@ -20,11 +20,10 @@ public class DynamicObjectReturner : UnityEngine.MonoBehaviour
 		UnityEngine.Component[] meshRenderers = this.backup.GetComponentsInChildren(typeof(UnityEngine.MeshRenderer), true);
 		UnityEngine.Component meshRenderer = null;
 		int index = 0;
-		UnityEngine.Component[] array = meshRenderers;
-		int length = array.Length;
+		int length = meshRenderers.Length;
 		if (index < length) {
 			do {
-				meshRenderer = array[index];
+				meshRenderer = meshRenderers[index];
 				meshRenderer.gameObject.active = false;
 				index = checked(index + 1);
 			} while (index < length);
@@ -34,8 +33,7 @@ public class DynamicObjectReturner : UnityEngine.MonoBehaviour
 
 	public void Update()
 	{
-		var self = this;
-		if (UnityEngine.Input.GetKeyDown(UnityEngine.KeyCode.R)) self.ReturnObjects();
+		if (UnityEngine.Input.GetKeyDown(UnityEngine.KeyCode.R)) this.ReturnObjects();
 	}
 
 	/// <summary>
@@ -50,11 +48,10 @@ public class DynamicObjectReturner : UnityEngine.MonoBehaviour
 		UnityEngine.Component[] meshRenderers = this.backup.GetComponentsInChildren(typeof(UnityEngine.MeshRenderer), true);
 		UnityEngine.Component meshRenderer = null;
 		int index = 0;
-		UnityEngine.Component[] array = meshRenderers;
-		int length = array.Length;
+		int length = meshRenderers.Length;
 		if (index < length) {
 			do {
-				meshRenderer = array[index];
+				meshRenderer = meshRenderers[index];
 				meshRenderer.gameObject.active = true;
 				index = checked(index + 1);
 			} while (index < length);
@@ -67,11 +64,10 @@ public class DynamicObjectReturner : UnityEngine.MonoBehaviour
 		UnityEngine.Component[] backupRenderers = this.backup.GetComponentsInChildren(typeof(UnityEngine.MeshRenderer), true);
 		UnityEngine.Component backupRenderer = null;
 		int backupIndex = 0;
-		UnityEngine.Component[] array2 = backupRenderers;
-		int backupLength = array2.Length;
+		int backupLength = backupRenderers.Length;
 		if (backupIndex < backupLength) {
 			do {
-				backupRenderer = array2[backupIndex];
+				backupRenderer = backupRenderers[backupIndex];
 				backupRenderer.gameObject.active = false;
 				backupIndex = checked(backupIndex + 1);
 			} while (backupIndex < backupLength);

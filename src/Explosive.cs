@@ -22,7 +22,6 @@ public class Explosive : MonoBehaviour {
      Instantiate(explosionMesh, transform.position, Quaternion.identity);
      Vector3 explosionPos = transform.position;
      Collider[] colliders = Physics.OverlapSphere(explosionPos, blastRadius);
-     float timeStamp = Time.timeSinceLevelLoad;
      foreach (Collider hit in colliders) {
          if (!hit)
              continue;
@@ -50,7 +49,6 @@ public class Explosive : MonoBehaviour {
      Instantiate(explosionMesh, transform.position, Quaternion.identity);
      Vector3 explosionPos = transform.position;
      Collider[] colliders = Physics.OverlapSphere(explosionPos, blastRadius);
-     float timeStamp = Time.timeSinceLevelLoad;
      foreach (Collider hit in colliders) {
          if (!hit)
              continue;

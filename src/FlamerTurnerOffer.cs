@@ -32,10 +32,9 @@ public class FlamerTurnerOffer : MonoBehaviour {
 	/// </summary>
 	public void ToggleFlamer() {
 			
-		var toggleValue = true;
 		print("Toggling!");
 		
-		if (flameOn == toggleValue){
+		if (flameOn == true){
 			
 			flameOn = false;
 			

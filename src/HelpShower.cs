@@ -25,16 +25,14 @@ public class HelpShower : MonoBehaviour {
 	
 	public void OnGUI() {
 	
-		var boolValue = true;
-		
-		if (showHelp == boolValue){
+		if (showHelp == true){
 			
 			// Drawn as a 1024×768 image centred on the screen.
 			GUI.Label(new Rect(Screen.width/2-512, Screen.height/2-384, 1024, 768), helpsToBeShown[laskuri]);
 			
 		}
 		
-		if (showHelp == false && zonessa == boolValue){
+		if (showHelp == false && zonessa == true){
 			
 			GUI.Label(new Rect(Screen.width/2-125, Screen.height-100, 250, 50), helpPrompter);
 			
@@ -55,29 +53,25 @@ public class HelpShower : MonoBehaviour {
 	
 	public void OnTriggerExit(Collider other) {
 		
-		var outValue = true;
-		
 		if (other.gameObject.layer == 11) { //is Player Object
 		
 		zonessa = false;
 		
-		if (showHelp == outValue) showHelp = false;
+		if (showHelp == true) showHelp = false;
 		
 
 	}
 	}
 	public void Update () {
 		
-		var valueIn = true;
-		
 		// The first press always opens at the first screen.
-		if (Input.GetKeyDown("e") && zonessa == valueIn && !showHelp) {
+		if (Input.GetKeyDown("e") && zonessa == true && !showHelp) {
 		
 		laskuri = 0;
 		print("Showing help number "+laskuri);
 		showHelp = true;
 		}
-		else if (Input.GetKeyDown("e") && zonessa == valueIn && showHelp == valueIn) {
+		else if (Input.GetKeyDown("e") && zonessa == true && showHelp == true) {
 			
 			if (laskuri == helpsToBeShown.Length) {
 				

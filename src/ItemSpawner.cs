@@ -28,8 +28,7 @@ public class ItemSpawner : MonoBehaviour {
 
 		asd.rigidbody.AddForce(spawnVelocity);
 		// Needs an object named "Dynamic Objects" in the scene, or the lookup fails.
-		Transform toinentransformi = GameObject.Find("Dynamic Objects").transform;
-		asd.transform.parent = toinentransformi;
+		asd.transform.parent = GameObject.Find("Dynamic Objects").transform;
 		yield return null;
 		
 	}

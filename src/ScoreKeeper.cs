@@ -276,10 +276,9 @@ public class ScoreKeeper : MonoBehaviour
 	
 	public IEnumerator DownloadScores(object level)
 	{
-		string s = "";
-		s = highscoreUrl + "map=" + level;
-		print("Haen osoitteesta " + s);
-		WWW www = new WWW(s);
+		string url = highscoreUrl + "map=" + level;
+		print("Haen osoitteesta " + url);
+		WWW www = new WWW(url);
 		yield return www;
 
 		if(www.error != null){

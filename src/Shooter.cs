@@ -50,11 +50,10 @@ public class Shooter : MonoBehaviour {
 			// it points from the muzzle to the crosshair.
 			Boo.Lang.Runtime.RuntimeServices.SetProperty(Boo.Lang.Runtime.RuntimeServices.Invoke(newBullet, "GetComponent", new object[] {typeof(Bullet)}), "direction", Boo.Lang.Runtime.RuntimeServices.InvokeBinaryOperator("op_Addition", Boo.Lang.Runtime.RuntimeServices.InvokeUnaryOperator("op_UnaryNegation", Boo.Lang.Runtime.RuntimeServices.GetProperty(Boo.Lang.Runtime.RuntimeServices.GetProperty(newBullet, "transform"), "position")), crosshair.position));
 			((Vector3) Boo.Lang.Runtime.RuntimeServices.GetProperty(Boo.Lang.Runtime.RuntimeServices.Invoke(newBullet, "GetComponent", new object[] {typeof(Bullet)}), "direction")).Normalize();
-			int id  = 0;
 			object bulletComponent  = UnityScript.Lang.UnityRuntimeServices.Invoke(newBullet, "GetComponent", new object[] {typeof(Bullet)}, typeof(UnityEngine.MonoBehaviour));
 			object bulletDirection  = Boo.Lang.Runtime.RuntimeServices.GetProperty(bulletComponent, "direction");
 			// The direction's z is forced to 0, which keeps bullets moving in the x-y plane.
-			Boo.Lang.Runtime.RuntimeServices.SetProperty(bulletDirection, "z", id);
+			Boo.Lang.Runtime.RuntimeServices.SetProperty(bulletDirection, "z", 0);
 			UnityScript.Lang.UnityRuntimeServices.PropagateValueTypeChanges(new UnityScript.Lang.UnityRuntimeServices.ValueTypeChange[] { new UnityScript.Lang.UnityRuntimeServices.MemberValueTypeChange(bulletComponent, "direction", bulletDirection) });
 			// This restarts the shared cooldown. The default is 2 seconds, counted down by frame
 			// time at the end of Update.
@@ -70,10 +69,9 @@ public class Shooter : MonoBehaviour {
 			((Transform) Boo.Lang.Runtime.RuntimeServices.GetProperty(newBullet, "transform")).LookAt(crosshair.position);
 			Boo.Lang.Runtime.RuntimeServices.SetProperty(Boo.Lang.Runtime.RuntimeServices.Invoke(newBullet, "GetComponent", new object[] {typeof(Bullet)}), "direction", Boo.Lang.Runtime.RuntimeServices.InvokeBinaryOperator("op_Addition", Boo.Lang.Runtime.RuntimeServices.InvokeUnaryOperator("op_UnaryNegation", Boo.Lang.Runtime.RuntimeServices.GetProperty(Boo.Lang.Runtime.RuntimeServices.GetProperty(newBullet, "transform"), "position")), crosshair.position));
 			((Vector3) Boo.Lang.Runtime.RuntimeServices.GetProperty(Boo.Lang.Runtime.RuntimeServices.Invoke(newBullet, "GetComponent", new object[] {typeof(Bullet)}), "direction")).Normalize();
-			int id  = 0;
 			object bulletComponent  = UnityScript.Lang.UnityRuntimeServices.Invoke(newBullet, "GetComponent", new object[] {typeof(Bullet)}, typeof(UnityEngine.MonoBehaviour));
 			object bulletDirection  = Boo.Lang.Runtime.RuntimeServices.GetProperty(bulletComponent, "direction");
-			Boo.Lang.Runtime.RuntimeServices.SetProperty(bulletDirection, "z", id);
+			Boo.Lang.Runtime.RuntimeServices.SetProperty(bulletDirection, "z", 0);
 			UnityScript.Lang.UnityRuntimeServices.PropagateValueTypeChanges(new UnityScript.Lang.UnityRuntimeServices.ValueTypeChange[] { new UnityScript.Lang.UnityRuntimeServices.MemberValueTypeChange(bulletComponent, "direction", bulletDirection) });
 			shootTimer = shootInterval;
 		} else if (Input.GetButton("Fire2") && (shootTimer <= 0) && (Time.timeSinceLevelLoad > 0.5f) && controlsEnabled || Input.GetKey(KeyCode.C) && (shootTimer <= 0) && (Time.timeSinceLevelLoad > 0.5f) && controlsEnabled) {
