@@ -18,8 +18,8 @@ public class Bullet : UnityEngine.MonoBehaviour
 		// Velocity is set once at spawn; direction is normalized so the speed is always 50 units
 		// per second whatever its length.
 		Boo.Lang.Runtime.RuntimeServices.SetProperty(this.GetComponent(typeof(UnityEngine.Rigidbody)), "velocity", this.direction.normalized * this.speed);
-		object value = UnityEngine.Object.Instantiate(this.soundPrefab, this.gameObject.transform.position, UnityEngine.Quaternion.identity);
-		UnityScript.Lang.UnityRuntimeServices.Invoke(Boo.Lang.Runtime.RuntimeServices.Invoke(value, "GetComponent", new object[] {typeof(SamplePlayer)}), "PlaySound", new object[0], typeof(UnityEngine.MonoBehaviour));
+		object sound = UnityEngine.Object.Instantiate(this.soundPrefab, this.gameObject.transform.position, UnityEngine.Quaternion.identity);
+		UnityScript.Lang.UnityRuntimeServices.Invoke(Boo.Lang.Runtime.RuntimeServices.Invoke(sound, "GetComponent", new object[] {typeof(SamplePlayer)}), "PlaySound", new object[0], typeof(UnityEngine.MonoBehaviour));
 	}
 
 	public void FixedUpdate()
@@ -31,25 +31,25 @@ public class Bullet : UnityEngine.MonoBehaviour
 		// Layer 12 reflects the projectile: pitch turns by 180 degrees and the x velocity is
 		// negated instead of destroying it.
 		if (other.gameObject.layer == 12) {
-			object value;
-			float xnum = this.gameObject.transform.eulerAngles.x + (-180);
+			object flippedVelocityX;
+			float flippedPitch = this.gameObject.transform.eulerAngles.x + (-180);
 			UnityEngine.Vector3 eulerAngles = this.gameObject.transform.eulerAngles;
-			eulerAngles.x = xnum;
+			eulerAngles.x = flippedPitch;
 			this.gameObject.transform.eulerAngles = eulerAngles;
 			// Velocity is a struct, so x is changed on a copy and PropagateValueTypeChanges writes
 			// that copy back to the Rigidbody.
-			value = Boo.Lang.Runtime.RuntimeServices.InvokeBinaryOperator("op_Multiply", (object)Boo.Lang.Runtime.RuntimeServices.GetProperty(Boo.Lang.Runtime.RuntimeServices.GetProperty(this.gameObject.GetComponent(typeof(UnityEngine.Rigidbody)), "velocity"), "x"), (object)(-1));
-			object target = this.gameObject.GetComponent(typeof(UnityEngine.Rigidbody));
-			object target2 = Boo.Lang.Runtime.RuntimeServices.GetProperty(target, "velocity");
-			Boo.Lang.Runtime.RuntimeServices.SetProperty(target2, "x", value);
-			UnityScript.Lang.UnityRuntimeServices.PropagateValueTypeChanges(new UnityScript.Lang.UnityRuntimeServices.ValueTypeChange[] {new UnityScript.Lang.UnityRuntimeServices.MemberValueTypeChange(target, "velocity", target2)});
+			flippedVelocityX = Boo.Lang.Runtime.RuntimeServices.InvokeBinaryOperator("op_Multiply", Boo.Lang.Runtime.RuntimeServices.GetProperty(Boo.Lang.Runtime.RuntimeServices.GetProperty(this.gameObject.GetComponent(typeof(UnityEngine.Rigidbody)), "velocity"), "x"), -1);
+			object body = this.gameObject.GetComponent(typeof(UnityEngine.Rigidbody));
+			object velocity = Boo.Lang.Runtime.RuntimeServices.GetProperty(body, "velocity");
+			Boo.Lang.Runtime.RuntimeServices.SetProperty(velocity, "x", flippedVelocityX);
+			UnityScript.Lang.UnityRuntimeServices.PropagateValueTypeChanges(new UnityScript.Lang.UnityRuntimeServices.ValueTypeChange[] {new UnityScript.Lang.UnityRuntimeServices.MemberValueTypeChange(body, "velocity", velocity)});
 		} else if (!(other.gameObject.layer == 10) && !(other.gameObject.layer == 11)) {
 			UnityEngine.Object.Instantiate(this.explosionPrefab, this.transform.position, UnityEngine.Quaternion.identity);
 			other.gameObject.SendMessage("HitWithRocket", null, UnityEngine.SendMessageOptions.DontRequireReceiver);
 			UnityEngine.Object.Destroy(this.gameObject);
 			// The explosion sound spawns only here, where the rocket explodes.
-			object value2 = UnityEngine.Object.Instantiate(this.explosionSoundPrefab, this.gameObject.transform.position, UnityEngine.Quaternion.identity);
-			UnityScript.Lang.UnityRuntimeServices.Invoke(Boo.Lang.Runtime.RuntimeServices.Invoke(value2, "GetComponent", new object[] {typeof(SamplePlayer)}), "PlaySound", new object[0], typeof(UnityEngine.MonoBehaviour));
+			object explosionSound = UnityEngine.Object.Instantiate(this.explosionSoundPrefab, this.gameObject.transform.position, UnityEngine.Quaternion.identity);
+			UnityScript.Lang.UnityRuntimeServices.Invoke(Boo.Lang.Runtime.RuntimeServices.Invoke(explosionSound, "GetComponent", new object[] {typeof(SamplePlayer)}), "PlaySound", new object[0], typeof(UnityEngine.MonoBehaviour));
 		}
 	}
 

@@ -18,12 +18,12 @@ public class CheckPointHandler : UnityEngine.MonoBehaviour
 		// Pressing R re-arms every listed checkpoint, paired with DynamicObjectReturner resetting
 		// the moving objects on the same key.
 		if (UnityEngine.Input.GetKeyDown(UnityEngine.KeyCode.R)) {
-			UnityEngine.GameObject value;
+			UnityEngine.GameObject checkPoint;
 			System.Collections.IEnumerator iterator = UnityScript.Lang.UnityRuntimeServices.GetEnumerator(this.checkPoints);
 			while (iterator.MoveNext()) {
-				value = (UnityEngine.GameObject)Boo.Lang.Runtime.RuntimeServices.Coerce(iterator.Current, typeof(UnityEngine.GameObject));
-				UnityScript.Lang.UnityRuntimeServices.Invoke(value.GetComponent("CheckPoint"), "Aktivoi", new object[0], typeof(UnityEngine.MonoBehaviour));
-				UnityScript.Lang.UnityRuntimeServices.Update(iterator, value);
+				checkPoint = (UnityEngine.GameObject)Boo.Lang.Runtime.RuntimeServices.Coerce(iterator.Current, typeof(UnityEngine.GameObject));
+				UnityScript.Lang.UnityRuntimeServices.Invoke(checkPoint.GetComponent("CheckPoint"), "Aktivoi", new object[0], typeof(UnityEngine.MonoBehaviour));
+				UnityScript.Lang.UnityRuntimeServices.Update(iterator, checkPoint);
 			}
 		}
 	}

@@ -21,14 +21,14 @@ public class ItemSpawner : MonoBehaviour {
 	/// </summary>
 	public IEnumerator Activate()
 	{
-		GameObject asd = (Instantiate(objectToSpawn,transform.position,Quaternion.Euler(spawnRotation)) as GameObject);
+		GameObject spawnedItem = (Instantiate(objectToSpawn,transform.position,Quaternion.Euler(spawnRotation)) as GameObject);
 		
 	
 		yield return new WaitForSeconds(0.5f);
 
-		asd.rigidbody.AddForce(spawnVelocity);
+		spawnedItem.rigidbody.AddForce(spawnVelocity);
 		// Needs an object named "Dynamic Objects" in the scene, or the lookup fails.
-		asd.transform.parent = GameObject.Find("Dynamic Objects").transform;
+		spawnedItem.transform.parent = GameObject.Find("Dynamic Objects").transform;
 		yield return null;
 		
 	}

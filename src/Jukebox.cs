@@ -130,32 +130,32 @@ public class Jukebox : MonoBehaviour {
 		
 		if (delay > 0)
 			yield return new WaitForSeconds(delay);
-		UnityScript.Lang.Array loytyvatCheckpointit;
+		UnityScript.Lang.Array startPoints;
 		
 		if (maailma == 0)
 		{
 			gameObject.GetComponent<AudioSource>().clip = lontoobiisi;
-			loytyvatCheckpointit = startPointsLondon;
+			startPoints = startPointsLondon;
 		
 		}
 		else
 		{
 			gameObject.GetComponent<AudioSource>().clip = ufobiisi;
-			loytyvatCheckpointit = startPointsUfo;
+			startPoints = startPointsUfo;
 			
 		}
 		
 		// Range with integer bounds excludes the upper end, so every index is valid.
-		int testRandom = Random.Range(0,loytyvatCheckpointit.length);
+		int startIndex = Random.Range(0,startPoints.length);
 		// Starts silent; Update fades it in once fadingIn is set.
 		gameObject.GetComponent<AudioSource>().volume = 0;
 		gameObject.GetComponent<AudioSource>().Play();
 	
 		if (maailma==0)
-			gameObject.GetComponent<AudioSource>().time = (float)loytyvatCheckpointit[testRandom];
+			gameObject.GetComponent<AudioSource>().time = (float)startPoints[startIndex];
 		else
 		
-			gameObject.GetComponent<AudioSource>().time = (float)loytyvatCheckpointit[testRandom];
+			gameObject.GetComponent<AudioSource>().time = (float)startPoints[startIndex];
 		
 		fadingOut = false;
 		fadingIn = true;

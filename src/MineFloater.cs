@@ -41,16 +41,16 @@ public class MineFloater : MonoBehaviour
 		if (suuntaYlos)
 		{
 			// vauhti is added once per frame, not per second.
-			float someNewHeight = gameObject.rigidbody.transform.position.y + vauhti;
+			float newHeight = gameObject.rigidbody.transform.position.y + vauhti;
 			Vector3 move = gameObject.rigidbody.transform.position;
-			move.y = someNewHeight;
+			move.y = newHeight;
 			gameObject.rigidbody.transform.position = move;
 		}
 		else if (!suuntaYlos)
 		{
-			float someNewHeight = gameObject.rigidbody.transform.position.y - vauhti;
+			float newHeight = gameObject.rigidbody.transform.position.y - vauhti;
 			Vector3 move = gameObject.rigidbody.transform.position;
-			move.y = someNewHeight;
+			move.y = newHeight;
 			gameObject.rigidbody.transform.position = move;
 		}
 	}

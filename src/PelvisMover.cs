@@ -84,9 +84,9 @@ public class PelvisMover : MonoBehaviour
 			{
 				// Facing 1 means a yaw of 270 and facing 0 a yaw of 90; the LookAt up vector flips
 				// with it.
-				Vector3 vector = gameObject.transform.eulerAngles;
-				vector.y = 270;
-				gameObject.transform.eulerAngles = vector;
+				Vector3 angles = gameObject.transform.eulerAngles;
+				angles.y = 270;
+				gameObject.transform.eulerAngles = angles;
 				// Looks at the target mirrored through spine2 (2·spine − target). With the spine
 				// at (0,0,0) and the target at (3,1,0), it looks at (−3,−1,0).
 				go.transform.LookAt((Vector3)targetPoint + ((-(Vector3)targetPoint + GameObject.Find("spine2").transform.position) * 2), new Vector3(0, 0, -1));
@@ -95,9 +95,9 @@ public class PelvisMover : MonoBehaviour
 			}
 			else
 			{
-				Vector3 vector = gameObject.transform.eulerAngles;
-				vector.y = 90;
-				gameObject.transform.eulerAngles = vector;
+				Vector3 angles = gameObject.transform.eulerAngles;
+				angles.y = 90;
+				gameObject.transform.eulerAngles = angles;
 				go.transform.LookAt((Vector3)targetPoint - (((Vector3)targetPoint - go.transform.position) * 2), new Vector3(0, 0, 1));
 				go.transform.rotation = Quaternion.Euler(new Vector3(go.transform.eulerAngles.x - 18, go.transform.eulerAngles.y, go.transform.eulerAngles.z));
 			}

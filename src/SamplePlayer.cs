@@ -25,8 +25,8 @@ public class SamplePlayer : UnityEngine.MonoBehaviour
 	{
 		// The upper bound is exclusive, so the index stays within the array; an empty array makes
 		// the lookup throw.
-		int rando = UnityEngine.Random.Range(0, samples.Length);
-		((UnityEngine.AudioSource)gameObject.GetComponent(typeof(UnityEngine.AudioSource))).clip = samples[rando];
+		int index = UnityEngine.Random.Range(0, samples.Length);
+		((UnityEngine.AudioSource)gameObject.GetComponent(typeof(UnityEngine.AudioSource))).clip = samples[index];
         ((UnityEngine.AudioSource)gameObject.GetComponent(typeof(UnityEngine.AudioSource))).Play();
 	}
 }

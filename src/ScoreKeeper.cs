@@ -10,9 +10,9 @@ public class ScoreKeeper : MonoBehaviour
 {
 	
 	private string fileName = "highscore.txt";
-	private string fileName2 = "progression.txt";
+	private string progressionFileName = "progression.txt";
 	private string fileTarget;
-	private string fileTarget2;
+	private string progressionFileTarget;
 	
 	private string playerName = "DrFunkenstein";
 	private int nameEntered = 0;
@@ -83,7 +83,7 @@ public class ScoreKeeper : MonoBehaviour
 		
 		// Sen verran erilaiset polut että pakko jakaa vielä enemmän, bah!
 		fileTarget = (Application.dataPath + "/" + fileName);
-		fileTarget2 = (Application.dataPath + "/" + fileName2);
+		progressionFileTarget = (Application.dataPath + "/" + progressionFileName);
 		
 		Thread.CurrentThread.CurrentCulture = new CultureInfo("FI-fi");	
 		DontDestroyOnLoad(this);
@@ -143,9 +143,9 @@ public class ScoreKeeper : MonoBehaviour
 			// Nimikentän teksti
 			
 			alpha = 1;
-			Color newColor3 = GUI.color;
-			newColor3.a = alpha;
-			GUI.color = newColor3;
+			Color opaqueColor = GUI.color;
+			opaqueColor.a = alpha;
+			GUI.color = opaqueColor;
 			
 			DrawOutline(new Rect(Screen.width/2-300, Screen.height/2-70, 200, 40), "Enter your name.",
 			highScoreStyle, Color.black, Color.white);
@@ -187,9 +187,9 @@ public class ScoreKeeper : MonoBehaviour
 			// NAMES
 			
 			alpha = 1;
-			Color newColor3 = GUI.color;
-			newColor3.a = alpha;
-			GUI.color = newColor3;
+			Color opaqueColor = GUI.color;
+			opaqueColor.a = alpha;
+			GUI.color = opaqueColor;
 			DrawOutline(new Rect(Screen.width/2-160, Screen.height/2-100, 400, 30), "Biggest bad-asses on the Internet",
 			highScoreStyle, Color.black, Color.yellow);
 			
@@ -246,16 +246,16 @@ public class ScoreKeeper : MonoBehaviour
 		string hash = Md5.Md5Sum(playerName + points + level + secretKey);
 		
 		string wwwURL = null;
-		object scoreee = null;
+		object scaledScore = null;
 		if(!object.Equals(level, "highJumpLab") || name != "longJumpLab"){
 			print("Level is a normal map.");
 			print("Score ennen kerrontaa: " + score);
-			scoreee = Convert.ToSingle(score) * 100f;
-			print("Score kerronnan jlkeen: " + scoreee);
-			scoreee = (int)(float)scoreee;
-			print("Score intin: " + scoreee);
+			scaledScore = Convert.ToSingle(score) * 100f;
+			print("Score kerronnan jlkeen: " + scaledScore);
+			scaledScore = (int)(float)scaledScore;
+			print("Score intin: " + scaledScore);
 			string nimi = playerName.Replace(" ", "+");
-			wwwURL =  addScoreUrl + "map=" + level + "&time=" + scoreee + "&name=" + nimi + "&hash=" + hash;
+			wwwURL =  addScoreUrl + "map=" + level + "&time=" + scaledScore + "&name=" + nimi + "&hash=" + hash;
 		}else if(object.Equals(level, "highJumpLab") || name == "longJumpLab"){
 			// Distance map
 			print("Level is a distance map.");
@@ -296,7 +296,7 @@ public class ScoreKeeper : MonoBehaviour
 	public void ReadProgression()
 	{
 		print("Reading level progression");
-		readStream = new StreamReader(fileTarget2);		
+		readStream = new StreamReader(progressionFileTarget);		
 		tempTable.Clear();
 		while(((StreamReader)readStream).EndOfStream == false)
 			tempTable.Add(((StreamReader)readStream).ReadLine());
@@ -308,20 +308,20 @@ public class ScoreKeeper : MonoBehaviour
 	{
 		print("Parsing level progression");
 		object line = null;
-		int num = 0;
-		bool boo = false;
+		int flag = 0;
+		bool cleared = false;
 		
 		for(int i = 0; i < tempTable.length; i++){
 			line = tempTable[i];
 			string[] subSplit = ((string)line).Split(":"[0]);
-			num = int.Parse(subSplit[1]);
+			flag = int.Parse(subSplit[1]);
 			
-			if(num == 0)
-				boo = false;
-			else if(num == 1)
-				boo = true;
+			if(flag == 0)
+				cleared = false;
+			else if(flag == 1)
+				cleared = true;
 				
-			levelProgression.Add(subSplit[0], boo);
+			levelProgression.Add(subSplit[0], cleared);
 		}
 			
 		print("Parsed.");
@@ -355,15 +355,15 @@ public class ScoreKeeper : MonoBehaviour
 	public void WriteScores()
 	{
 		string line = null;
-		string scoreToo = null;
+		string scoreText = null;
 		
 		writeStream = new StreamWriter(fileTarget);		
 		for(int i = 0; i < levelList.length; i++){
 			line += levelList[i].ToString();
 			line += ":";
 			
-			scoreToo = (highScoreTable[levelList[i]]).ToString();
-			line += scoreToo;
+			scoreText = (highScoreTable[levelList[i]]).ToString();
+			line += scoreText;
 			
 			print("Writing line " + line);
 			((StreamWriter)writeStream).WriteLine(line);
@@ -382,19 +382,19 @@ public class ScoreKeeper : MonoBehaviour
 	public void WriteProgression()
 	{
 		string line = null;
-		int num;
+		int flag;
 		
-		writeStream = new StreamWriter(fileTarget2);		
+		writeStream = new StreamWriter(progressionFileTarget);		
 		for(int i = 0; i < levelList.length; i++){
 			line += levelList[i].ToString();
 			line += ":";
 			
 			if(object.Equals(levelProgression[levelList[i]], true))
-				num = 1;
+				flag = 1;
 			else
-				num = 0;
+				flag = 0;
 				
-			line += num;
+			line += flag;
 			
 			print("Writing line " + line);
 			((StreamWriter)writeStream).WriteLine(line);

@@ -41,10 +41,10 @@ public class Shooter : MonoBehaviour {
 			Boo.Lang.Runtime.RuntimeServices.SetProperty(Boo.Lang.Runtime.RuntimeServices.Invoke(newBullet, "GetComponent", new object[] {typeof(Bullet)}), "explosionPrefab", explosionPrefab);
 			// The bullet starts at the scene object named "bulletSpawnPoint". A scene without that
 			// object fails on every shot.
-			Vector3 target  = GameObject.Find("bulletSpawnPoint").transform.position;
-			object direction  = Boo.Lang.Runtime.RuntimeServices.GetProperty(newBullet, "transform");
-			Boo.Lang.Runtime.RuntimeServices.SetProperty(direction, "position", target);
-			UnityScript.Lang.UnityRuntimeServices.PropagateValueTypeChanges(new UnityScript.Lang.UnityRuntimeServices.ValueTypeChange[] { new UnityScript.Lang.UnityRuntimeServices.MemberValueTypeChange(newBullet, "transform", direction) });
+			Vector3 spawnPosition  = GameObject.Find("bulletSpawnPoint").transform.position;
+			object bulletTransform  = Boo.Lang.Runtime.RuntimeServices.GetProperty(newBullet, "transform");
+			Boo.Lang.Runtime.RuntimeServices.SetProperty(bulletTransform, "position", spawnPosition);
+			UnityScript.Lang.UnityRuntimeServices.PropagateValueTypeChanges(new UnityScript.Lang.UnityRuntimeServices.ValueTypeChange[] { new UnityScript.Lang.UnityRuntimeServices.MemberValueTypeChange(newBullet, "transform", bulletTransform) });
 			((Transform) Boo.Lang.Runtime.RuntimeServices.GetProperty(newBullet, "transform")).LookAt(crosshair.position);
 			// The bullet direction is the crosshair position minus the bullet's spawn position, so
 			// it points from the muzzle to the crosshair.
@@ -62,10 +62,10 @@ public class Shooter : MonoBehaviour {
 			((PlayerAnimation) GetComponent(typeof(PlayerAnimation))).Shoot();
 			object newBullet = Object.Instantiate(bulletMould);
 			Boo.Lang.Runtime.RuntimeServices.SetProperty(Boo.Lang.Runtime.RuntimeServices.Invoke(newBullet, "GetComponent", new object[] {typeof(Bullet)}), "explosionPrefab", explosionPrefab);
-			Vector3 target  = GameObject.Find("bulletSpawnPoint").transform.position;
-			object direction  = Boo.Lang.Runtime.RuntimeServices.GetProperty(newBullet, "transform");
-			Boo.Lang.Runtime.RuntimeServices.SetProperty(direction, "position", target);
-			UnityScript.Lang.UnityRuntimeServices.PropagateValueTypeChanges(new UnityScript.Lang.UnityRuntimeServices.ValueTypeChange[] { new UnityScript.Lang.UnityRuntimeServices.MemberValueTypeChange(newBullet, "transform", direction) });
+			Vector3 spawnPosition  = GameObject.Find("bulletSpawnPoint").transform.position;
+			object bulletTransform  = Boo.Lang.Runtime.RuntimeServices.GetProperty(newBullet, "transform");
+			Boo.Lang.Runtime.RuntimeServices.SetProperty(bulletTransform, "position", spawnPosition);
+			UnityScript.Lang.UnityRuntimeServices.PropagateValueTypeChanges(new UnityScript.Lang.UnityRuntimeServices.ValueTypeChange[] { new UnityScript.Lang.UnityRuntimeServices.MemberValueTypeChange(newBullet, "transform", bulletTransform) });
 			((Transform) Boo.Lang.Runtime.RuntimeServices.GetProperty(newBullet, "transform")).LookAt(crosshair.position);
 			Boo.Lang.Runtime.RuntimeServices.SetProperty(Boo.Lang.Runtime.RuntimeServices.Invoke(newBullet, "GetComponent", new object[] {typeof(Bullet)}), "direction", Boo.Lang.Runtime.RuntimeServices.InvokeBinaryOperator("op_Addition", Boo.Lang.Runtime.RuntimeServices.InvokeUnaryOperator("op_UnaryNegation", Boo.Lang.Runtime.RuntimeServices.GetProperty(Boo.Lang.Runtime.RuntimeServices.GetProperty(newBullet, "transform"), "position")), crosshair.position));
 			((Vector3) Boo.Lang.Runtime.RuntimeServices.GetProperty(Boo.Lang.Runtime.RuntimeServices.Invoke(newBullet, "GetComponent", new object[] {typeof(Bullet)}), "direction")).Normalize();
