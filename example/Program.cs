@@ -1,4 +1,4 @@
-// The start: does Unity's part for one short run of the game on the engine stand-in. It starts the
+// Does Unity's part for one short run of the game on the engine stand-in. It starts the
 // leaderboard stand-in, registers the scenes, drives the frames with scripted input and prints what
 // the screen shows at each step: first scene, (intro on the very first launch), menu and name entry,
 // the level1 button, the countdown, a race through the checkpoint into the finish, back to the menu.

@@ -1,7 +1,7 @@
 using UnityEngine;
 using Xunit;
 
-// Jobs 12 to 16: buttons and force fields, zones and movers, the level objects and the jump labs.
+// Buttons and force fields, zones and movers, the level objects and the jump labs.
 public class LevelTests : GameTest
 {
 	[Fact]

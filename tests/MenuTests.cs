@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using UnityEngine;
 using Xunit;
 
-// Jobs 17 to 22: the menu, start-up and intro, music, cameras, help and the small scripts.
+// The menu, start-up and intro, music, cameras, help and the small scripts.
 public class MenuTests : GameTest
 {
 	// A later launch to the menu, with the name entered.

@@ -2,7 +2,7 @@ using System;
 using UnityEngine;
 using Xunit;
 
-// Jobs 6 to 11: running and jumping, aiming, animation, rockets, the airblast and explosions.
+// Running and jumping, aiming, animation, rockets, the airblast and explosions.
 public class PlayerTests : GameTest
 {
 	public PlayerTests()

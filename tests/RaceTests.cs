@@ -3,7 +3,7 @@ using System.IO;
 using UnityEngine;
 using Xunit;
 
-// Jobs 1 to 5: the race clock, checkpoints and finish, death, saved scores and the leaderboard.
+// The race clock, checkpoints and finish, death, saved scores and the leaderboard.
 public class RaceTests : GameTest
 {
 	static TimeHandler Timer => Find("Time Handler").GetComponent<TimeHandler>();
