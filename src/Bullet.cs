@@ -32,7 +32,7 @@ public class Bullet : UnityEngine.MonoBehaviour
 		// negated instead of destroying it.
 		if (other.gameObject.layer == 12) {
 			object flippedVelocityX;
-			float flippedPitch = this.gameObject.transform.eulerAngles.x + (-180);
+			float flippedPitch = this.gameObject.transform.eulerAngles.x - 180;
 			UnityEngine.Vector3 eulerAngles = this.gameObject.transform.eulerAngles;
 			eulerAngles.x = flippedPitch;
 			this.gameObject.transform.eulerAngles = eulerAngles;
@@ -43,7 +43,7 @@ public class Bullet : UnityEngine.MonoBehaviour
 			object velocity = Boo.Lang.Runtime.RuntimeServices.GetProperty(body, "velocity");
 			Boo.Lang.Runtime.RuntimeServices.SetProperty(velocity, "x", flippedVelocityX);
 			UnityScript.Lang.UnityRuntimeServices.PropagateValueTypeChanges(new UnityScript.Lang.UnityRuntimeServices.ValueTypeChange[] {new UnityScript.Lang.UnityRuntimeServices.MemberValueTypeChange(body, "velocity", velocity)});
-		} else if (!(other.gameObject.layer == 10) && !(other.gameObject.layer == 11)) {
+		} else if (other.gameObject.layer != 10 && other.gameObject.layer != 11) {
 			UnityEngine.Object.Instantiate(this.explosionPrefab, this.transform.position, UnityEngine.Quaternion.identity);
 			other.gameObject.SendMessage("HitWithRocket", null, UnityEngine.SendMessageOptions.DontRequireReceiver);
 			UnityEngine.Object.Destroy(this.gameObject);
